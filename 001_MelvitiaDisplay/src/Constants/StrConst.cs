@@ -1,0 +1,7 @@
+namespace Melvitia.Display.Constants
+{
+	public static class StrConst
+	{
+		public const string InputDescConst = "IN";
+	}
+}

@@ -1,0 +1,6 @@
+namespace Melvitia.Display
+{
+	public delegate void DisplayCommandDelegate();
+
+	public delegate void DisplayStartDelegate();
+}

@@ -1,0 +1,7 @@
+namespace Melvitia.Display.Models
+{
+	public static class DisplaySettingsConst
+	{
+		public const byte CALCULATED_INPUT_NUMBER = byte.MaxValue;
+	}
+}

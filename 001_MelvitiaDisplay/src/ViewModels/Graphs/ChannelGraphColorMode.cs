@@ -1,0 +1,9 @@
+namespace Melvitia.Display.ViewModels.Graphs
+{
+	public enum ChannelGraphColorMode
+	{
+		value,
+		alarm,
+		error
+	}
+}

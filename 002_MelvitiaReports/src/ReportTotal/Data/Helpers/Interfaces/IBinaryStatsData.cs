@@ -1,0 +1,7 @@
+namespace Melvitia.Reports.ReportTotal.Data.Helpers.Interfaces {
+	interface IBinaryStatsData {
+		IBinaryStateData this[int index] {
+			get;
+		}
+	}
+}
