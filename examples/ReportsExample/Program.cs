@@ -4,6 +4,9 @@
  *
  *   ReportsExample.exe values samples.csv [print]   values report from a CSV of samples
  *   ReportsExample.exe stats statistics.csv [print]  statistics report from rows of statistics
+ *   ReportsExample.exe charts|images a.png b.png...  charts or images report of image files
+ *   ReportsExample.exe total samples.csv             total report of the same CSV of samples
+ *   ReportsExample.exe config config.csv             configuration report: "section;label[;value]" rows
  *
  * samples.csv: the first line names the columns after "Time": A:description:quantity:unit:decimals
  * (analog), B:description:signal:on text:off text (binary) or I:description (interrupts). Each next
@@ -11,11 +14,13 @@
  * an error value, and an interrupt cell holds the cause or stays empty.
  * statistics.csv: "A;name;decimals;count;min;max;avg;mkt;std" or
  * "B;name;on text;off text;on seconds;off seconds;interrupt seconds;to on;to off;interrupts".
+ * The preview waits until it is closed; FASTREPORT_UNATTENDED=1 lets it return at once.
  */
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Drawing;
 using System.Linq;
 using Melvitia.Record.RecordDataTypes;
 using Melvitia.Record.RecordDataTypes.DataGridModels;
@@ -23,6 +28,10 @@ using Melvitia.Record.RecordDataTypes.DataGridModels.Columns;
 using Melvitia.Record.RecordDataTypes.DataGridModels.Samples;
 using Melvitia.Reports;
 using Melvitia.Reports.Code.Final.Common.Settings;
+using Melvitia.Reports.Objects;
+using Melvitia.Reports.ReportConfig;
+using Melvitia.Reports.ReportTotal;
+using Melvitia.Types.Companies;
 using Melvitia.Types;
 using Melvitia.Utils.ConvertUtils;
 
@@ -37,8 +46,28 @@ namespace ReportsExample
         {
             if (args.Length < 2)
             {
-                Console.Error.WriteLine("usage: ReportsExample values|stats FILE [print]");
+                Console.Error.WriteLine("usage: ReportsExample values|stats|total|config FILE [print] | charts|images IMAGE...");
                 return 2;
+            }
+
+            if (args[0] == "charts" || args[0] == "images")
+            {
+                List<string> files = args.Skip(1).ToList();
+                ReportBase pictures;
+                if (args[0] == "charts")
+                {
+                    ReportCharts charts = new ReportCharts();
+                    charts.Import("Charts", new ParamsInfoCharts(), files.Select(f => new ReportChartDataObject(Path.GetFileName(f), Image.FromFile(f))).ToList());
+                    pictures = charts;
+                }
+                else
+                {
+                    ReportImages images = new ReportImages();
+                    images.Import(files.Select(f => new ReportImageDataObject(Image.FromFile(f))).ToList());
+                    pictures = images;
+                }
+                using (pictures) pictures.Show();
+                return 0;
             }
 
             string[] lines = File.ReadAllLines(args[1]).Where(l => l.Trim().Length > 0).ToArray();
@@ -48,6 +77,32 @@ namespace ReportsExample
                 RecordFileNameVisible = true,
                 RecordFileNameValue = Path.GetFileName(args[1]),
             };
+
+            if (args[0] == "total")
+            {
+                using (ReportTotal total = new ReportTotal())
+                {
+                    total.Import("Record analysis", new ParamsGeneral(true), new ParamsCompany(null, null, null), new ParamsCopyright(),
+                        new ParamsStatistics(false, 83.144), new Dictionary<string, ParamsChannel>(), ReadSamples(lines));
+                    total.Show();
+                }
+                return 0;
+            }
+
+            if (args[0] == "config")
+            {
+                using (ReportConfig config = new ReportConfig())
+                {
+                    HashSet<string> sections = new HashSet<string>();
+                    foreach (string[] row in lines.Select(l => l.Split(';')))
+                    {
+                        if (sections.Add(row[0])) config.AddNewSection(row[0], row[0]);
+                        if (row.Length > 2) config.AddNewData(row[0], row[1], row[2]); else config.AddNewData(row[0], row[1]);
+                    }
+                    config.Show();
+                }
+                return 0;
+            }
 
             ReportBase report;
             if (args[0] == "values")

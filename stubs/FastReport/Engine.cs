@@ -7,11 +7,13 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
 using FastReport.Data;
 using FastReport.Format;
 using FastReport.Table;
+using FastReport.Utils;
 
 namespace FastReport
 {
@@ -134,17 +136,24 @@ namespace FastReport
                 nested[name] = dataSource;
             }
             dataSource.Enabled = true;
-            for (dataSource.Init(); dataSource.HasMoreRows; dataSource.Next()) PrintBandOnce(band, emit, lastPage);
+            dataSource.Init();
+            if (!dataSource.HasMoreRows)
+            {
+                foreach (ChildBand child in band.Objects.OfType<ChildBand>().Where(c => c.PrintIfDatabandEmpty)) PrintBandOnce(child, emit, lastPage);
+            }
+            for (; dataSource.HasMoreRows; dataSource.Next()) PrintBandOnce(band, emit, lastPage);
             if (isNested) nested.Remove(name);
         }
 
         private void PrintBandOnce(BandBase band, Action<string> emit, bool? lastPage)
         {
+            if (!IsVisible(band)) return;
             band.OnBeforeLayout();
             band.OnBeforePrint();
             foreach (ReportComponentBase obj in new List<ReportComponentBase>(band.Objects))
             {
-                if (!PrintsOn(obj.PrintOn, lastPage)) continue;
+                if (!PrintsOn(obj.PrintOn, lastPage) || (!(obj is BandBase) && !IsVisible(obj))) continue;
+                if (obj is ChildBand && (obj as ChildBand).PrintIfDatabandEmpty) continue;
                 if (obj is BandBase)
                 {
                     PrintBand(obj as BandBase, emit, lastPage);
@@ -155,6 +164,13 @@ namespace FastReport
                 else if (obj is TextObject) PrintText(obj as TextObject, emit);
                 else if (obj is PictureObject) PrintPicture(obj as PictureObject, emit);
             }
+        }
+
+        private bool IsVisible(ReportComponentBase obj)
+        {
+            object value;
+            Match match = expression.Match(obj.VisibleExpression ?? string.Empty);
+            return !match.Success || (TryResolve(match.Groups[1].Value, out value) && value is bool && (bool)value);
         }
 
         private void PrintText(TextObject text, Action<string> emit)
@@ -174,7 +190,9 @@ namespace FastReport
                 picture.Image = value is Image ? value as Image : path != null && File.Exists(path) ? Image.FromFile(path) : null;
             }
             picture.OnAfterData();
-            if (picture.Image != null) emit(string.Format("[Picture {0} x {1}]", picture.Image.Width, picture.Image.Height));
+            if (picture.Image != null)
+                emit(string.Format(CultureInfo.InvariantCulture, "[Picture {0} x {1}, left {2:0.#} mm, {3:0.#} x {4:0.#} mm]", picture.Image.Width, picture.Image.Height,
+                    picture.Left / Units.Millimeters, picture.Width / Units.Millimeters, picture.Height / Units.Millimeters));
         }
 
         private void PrintTable(TableObject table, Action<string> emit)

@@ -12,7 +12,9 @@
 //                    BottomMargin (millimetres; Landscape is applied first, then the paper size)
 //       ReportTitleBand, PageHeaderBand, PageFooterBand, DataBand (DataSource: a registered data
 //                    source name, or inside another DataBand a path below its row such as
-//                    "Sections.Data")   Name, Left, Top, Width, Height, CanGrow, CanShrink, PrintOn
+//                    "Sections.Data")   Name, Left, Top, Width, Height, CanGrow, CanShrink, PrintOn,
+//                    VisibleExpression (a bracketed expression: the object prints while it is true)
+//         ChildBand      inside a DataBand, PrintIfDatabandEmpty: printed when the DataBand has no rows
 //         TextObject     the same plus Text, AllowExpressions, WordWrap, HorzAlign, VertAlign
 //         PictureObject  the same plus DataColumn, SizeMode
 //         DataBand       nested, printed once per row of its source for each row of the outer band
@@ -56,7 +58,8 @@ namespace FastReport
                                              "PaperSource", "PrintMode", "PrintOnSheetWidth", "PrintOnSheetHeight", "PagesOnSheet", "SavePrinterWithReport", "ShowDialog" } },
             { typeof(ReportPage), new[] { "Landscape", "PaperWidth", "PaperHeight", "LeftMargin", "TopMargin", "RightMargin", "BottomMargin" } },
             { typeof(ComponentBase), new[] { "Left", "Top", "Width", "Height" } },
-            { typeof(ReportComponentBase), new[] { "CanGrow", "CanShrink", "PrintOn" } },
+            { typeof(ReportComponentBase), new[] { "CanGrow", "CanShrink", "PrintOn", "VisibleExpression" } },
+            { typeof(ChildBand), new[] { "PrintIfDatabandEmpty" } },
             { typeof(DataBand), new[] { "DataSource" } },
             { typeof(TextObject), new[] { "Text", "AllowExpressions", "WordWrap", "HorzAlign", "VertAlign" } },
             { typeof(PictureObject), new[] { "DataColumn", "SizeMode" } }
@@ -64,7 +67,7 @@ namespace FastReport
 
         /// <summary>Classes that may appear as elements below Report.</summary>
         private static readonly Type[] elementTypes = { typeof(ReportPage), typeof(ReportTitleBand), typeof(PageHeaderBand),
-                                                        typeof(PageFooterBand), typeof(DataBand), typeof(TextObject), typeof(PictureObject) };
+                                                        typeof(PageFooterBand), typeof(DataBand), typeof(ChildBand), typeof(TextObject), typeof(PictureObject) };
         #endregion
 
         internal static void Save(Report report, Stream stream)

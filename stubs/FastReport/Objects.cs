@@ -110,6 +110,8 @@ namespace FastReport
         public bool CanShrink { get; set; }
         /// <summary>Pages an object of a page header or footer prints on.</summary>
         public PrintOn PrintOn { get { return printOn; } set { printOn = value; } }
+        /// <summary>Bracketed expression; when set, the object prints only while it is true.</summary>
+        public string VisibleExpression { get; set; }
 
         /// <summary>Raised before the object is printed.</summary>
         public event EventHandler BeforePrint;
@@ -219,6 +221,13 @@ namespace FastReport
             get { return DataSource != null ? DataSource.Name : dataSourceName; }
             set { dataSourceName = value; }
         }
+    }
+
+    /// <summary>Band inside a DataBand, printed after it each time; with PrintIfDatabandEmpty only when the DataBand has no rows.</summary>
+    public class ChildBand : BandBase
+    {
+        /// <summary>Whether the band stands in for an empty DataBand.</summary>
+        public bool PrintIfDatabandEmpty { get; set; }
     }
 
     /// <summary>Condition under which a text is highlighted; the stand-in keeps it only.</summary>

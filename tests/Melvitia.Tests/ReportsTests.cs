@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Drawing;
 using System.Windows.Forms;
 using FastReport;
 using FastReport.Preview;
@@ -12,6 +13,10 @@ using Melvitia.Record.RecordDataTypes.DataGridModels.Columns;
 using Melvitia.Record.RecordDataTypes.DataGridModels.Samples;
 using Melvitia.Reports;
 using Melvitia.Reports.Code.Final.Common.Settings;
+using Melvitia.Reports.Objects;
+using Melvitia.Reports.ReportConfig;
+using Melvitia.Reports.ReportTotal;
+using Melvitia.Types.Companies;
 using Melvitia.Types;
 using Melvitia.Utils.ConvertUtils;
 using Xunit;
@@ -176,6 +181,129 @@ namespace Melvitia.Tests
                 string printed = ReportOutput.Printed(report.Print);
                 Assert.Contains("hall.dat", printed);
                 Assert.DoesNotContain("Hall Temperature", printed);
+            }
+        }
+
+        [Fact]
+        public void ChartsReportPrintsTitleAndPicturePerChart()
+        {
+            ParamsInfoCharts info = new ParamsInfoCharts { DeviceSerialVisible = true, DeviceSerialValue = "4711", ChartsDescriptionVisible = true, ChartsDescriptionValue = "Hall charts" };
+            List<ReportChartDataObject> charts = new List<ReportChartDataObject>
+            {
+                new ReportChartDataObject("Hall Temperature", new Bitmap(400, 300)),
+                new ReportChartDataObject("Door", new Bitmap(200, 100)),
+            };
+            using (ReportCharts report = new ReportCharts())
+            {
+                report.Import("Hall charts report", info, charts);
+                string shown = ReportOutput.Shown(report.Show);
+                foreach (string text in new[] { "Hall charts report", "4711", "Hall charts", "Hall Temperature", "[Picture 400 x 300", "Door", "[Picture 200 x 100" })
+                    Assert.Contains(text, shown);
+                Assert.Contains("[Picture 200 x 100", ReportOutput.Printed(report.Print));
+                Assert.Contains("Door", ReportOutput.Exported(report.ExportToAdobe, "charts.pdf"));
+                Assert.Contains("Door", ReportOutput.Exported(report.ExportToExcel, "charts.xlsx"));
+            }
+        }
+
+        [Fact]
+        public void ImagesReportFitsLargeImagesAndCentresSmallOnes()
+        {
+            using (ReportImages report = new ReportImages())
+            {
+                report.Import(new List<ReportImageDataObject> { new ReportImageDataObject(new Bitmap(4000, 1000)), new ReportImageDataObject(new Bitmap(378, 378)) });
+                string[] pictures = ReportOutput.Printed(report.Print).Split('\n').Where(l => l.StartsWith("[Picture")).ToArray();
+                // 190 mm of working width: the wide image is scaled down to it, the 10 cm one keeps its size and is centred.
+                Assert.Equal(new[] { "[Picture 4000 x 1000, left 0 mm, 190 x 47.5 mm]", "[Picture 378 x 378, left 45 mm, 100 x 100 mm]" }, pictures);
+            }
+        }
+
+        /// <summary>
+        /// The total report loads its template next to the program's entry assembly, so it runs in
+        /// an application domain whose entry assembly is the reports example.
+        /// </summary>
+        [Fact]
+        public void TotalReportShowsEveryChannelWithItsStatistics()
+        {
+            AppDomainSetup setup = AppDomain.CurrentDomain.SetupInformation;
+            setup.ShadowCopyFiles = "false";
+            AppDomain program = AppDomain.CreateDomain("program", null, setup);
+            program.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ReportsExample.exe"), new string[0]);
+            program.DoCallBack(ShowTotalReport);
+            string shown = (string)program.GetData("shown");
+            AppDomain.Unload(program);
+
+            foreach (string text in new[] { "Hall analysis", "Main street 1", "Checked weekly", "J. Novak", "Serial number  4711", "Model  U3120",
+                                            "Device info", "Group 1", "Example Ltd.", "[Picture 640 x 480", "Door" })
+                Assert.Contains(text, shown);
+            Assert.DoesNotContain("Firmware", shown);
+        }
+
+        private static void ShowTotalReport()
+        {
+            Dictionary<string, ParamsChannel> channels = new Dictionary<string, ParamsChannel>
+            {
+                { "T1", new ParamsChannel("Checked weekly", "J. Novak", true, new Bitmap(640, 480)) },
+            };
+            using (ReportTotal report = new ReportTotal())
+            {
+                report.ConfigChannelChecked.IsVisible = true;
+                report.Import("Hall analysis", new ParamsGeneral(true), new ParamsCompany(null, "www.example.com", "Main street 1"),
+                    new ParamsCopyright { Who = "Example Ltd.", Http = "www.example.com" }, new ParamsStatistics(false, 83.144), channels, ReportOutput.Record(5));
+                AppDomain.CurrentDomain.SetData("shown", ReportOutput.Shown(report.Show) + ReportOutput.Exported(report.ExportToAdobe, "total.pdf"));
+            }
+        }
+
+        [Fact]
+        public void ConfigReportListsSectionsAndSaysWhenEmpty()
+        {
+            using (ReportConfig report = new ReportConfig())
+            {
+                Assert.Contains("No data", ReportOutput.Shown(report.Show));
+
+                report.AddNewSection("dev", "Device");
+                report.AddNewData("dev", "Serial number", 4711);
+                report.AddNewData("dev", "Channels");
+                string shown = ReportOutput.Shown(report.Show);
+                foreach (string text in new[] { "Summary of all device settings", "Device", "Serial number 4711", "Channels" })
+                    Assert.Contains(text, shown);
+                Assert.DoesNotContain("No data", shown);
+                Assert.Contains("Serial number 4711", ReportOutput.Exported(report.ExportToAdobe, "config.pdf"));
+
+                report.ClearAllSections();
+                Assert.Contains("No data", ReportOutput.Shown(report.Show));
+            }
+        }
+
+        [Fact]
+        public void PageAndPrintSetupReachEveryOutput()
+        {
+            CommonModel record = ReportOutput.Record(3);
+            using (ReportValues report = new ReportValues())
+            {
+                report.Import("Hall values", ReportOutput.Info(record), record);
+                report.SetupPages.Landscape = true;
+                report.SetupPages.LeftMargin = 25;
+                report.SetupPrint.Copies = 2;
+                string printed = ReportOutput.Printed(report.Print);
+                Assert.Contains("2 copies", printed);
+                Assert.Contains("landscape, margins left 25", printed);
+                Assert.Contains("landscape, margins left 25", ReportOutput.Shown(report.Show));
+                Assert.Contains("landscape, margins left 25", ReportOutput.Exported(report.ExportToAdobe, "setup.pdf"));
+            }
+        }
+
+        [Fact]
+        public void ValuesExcelExportPutsValuesAndStatesOnTheirOwnPages()
+        {
+            CommonModel record = ReportOutput.Record(3);
+            using (ReportValues report = new ReportValues())
+            {
+                report.Import("Hall values", ReportOutput.Info(record), record);
+                string excel = ReportOutput.Exported(report.ExportToExcel, "pages.xlsx");
+                Assert.Contains("(RECORDING INFORMATION)", excel);
+                Assert.Contains("(MEASURED VALUES)", excel);
+                Assert.Contains("(DEVICE STATES)", excel);
+                Assert.DoesNotContain("(MEASURED VALUES)", ReportOutput.Printed(report.Print));
             }
         }
     }
