@@ -11,10 +11,8 @@ using Melvitia.Utils.ConvertUtils;
 using Melvitia.Display.Views.Graphs;
 using Melvitia.Display.ViewModels.Graphs;
 using Melvitia.VisionDataModel;
-using Melvitia.VisionDataModel.DataView;
 using Point = System.Windows.Point;
 using System.Windows.Media.Effects;
-using Melvitia.Display.Views.Tools;
 
 namespace Melvitia.Display.ViewModels
 {
@@ -507,7 +505,7 @@ namespace Melvitia.Display.ViewModels
             }
             firstChannelConf = channelData;
             MinMaxTimeMarks = aMinMaxTimeMarks;
-            decimalNumber = ConvertUtils.Numerics.GetDecimalsAsString(ChannelConfiguration.Decimals);            
+            decimalNumber = Numerics.GetDecimalsAsString(ChannelConfiguration.Decimals);            
 
             SetChannelType();
             if (IsBinar)

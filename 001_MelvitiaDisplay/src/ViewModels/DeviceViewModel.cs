@@ -5,7 +5,6 @@ using Melvitia.Configuration.Types;
 using Melvitia.CommService;
 using Melvitia.CommService.Common;
 using Melvitia.CommService.Common.OperationThreads;
-using Melvitia.CommService.Common.ResponseTypes;
 using Melvitia.Display.Models;
 using Melvitia.Display.ViewModels.Graphs;
 using Melvitia.GUICompoment.MVVMCommon;

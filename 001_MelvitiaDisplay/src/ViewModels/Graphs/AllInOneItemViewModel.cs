@@ -15,7 +15,6 @@ using Melvitia.Display.Models;
 using Melvitia.CommService.Common.OperationThreads;
 using System.Windows.Threading;
 using Melvitia.Configuration.Types;
-using Melvitia.Display.Properties;
 using Melvitia.Turtle.ControlLibrary.Graphs;
 using Melvitia.Configuration.Types.DeviceTypes;
 using Melvitia.Utils.ConvertUtils;

@@ -14,7 +14,6 @@ using Melvitia.Display.Models;
 using Melvitia.CommService.Common.OperationThreads;
 using System.Windows.Threading;
 using Melvitia.Configuration.Types;
-using Melvitia.Display.Properties;
 using Melvitia.Turtle.ControlLibrary.Graphs;
 using Melvitia.Configuration.Types.DeviceTypes;
 using Melvitia.Utils.ConvertUtils;
@@ -181,7 +180,7 @@ namespace Melvitia.Display.ViewModels.Graphs
                 if (binarAxisVisible == value)
                     return;
                 binarAxisVisible = value;
-                OnPropertyChanged("YAxisAutoTicks");
+                OnPropertyChanged("BinarAxisVisible");
             }
         }
          bool binarAxisVisible;
@@ -470,7 +469,7 @@ namespace Melvitia.Display.ViewModels.Graphs
         /// <returns></returns>
         public ChanByChanChartViewModel RegistryChannelToGraph(ChannelViewModel channelViewModel)
         {
-            Configuration conf = channelViewModel.DeviceSettings.Configuration;
+            Configuration.Types.Configuration conf = channelViewModel.DeviceSettings.Configuration;
             ChanByChanChartViewModel chart = new ChanByChanChartViewModel(conf.GetChannelDescriptionExt(channelViewModel.ChannelConfiguration.Number), Colors.Blue);
             string stateTrueDesc, stateFalseDesc;
             chart.IsBinar = conf.GetChannelBinaryDescription(channelViewModel.ChannelConfiguration.Number, out stateTrueDesc, out stateFalseDesc);

@@ -119,7 +119,7 @@ namespace Melvitia.Display.ViewModels.MultiLogger
             }
             else
             {
-                Description = StrLocal.CalculatedChannelsStr;
+                Description = String.Format(StrLocal.CalculatedChannelsStr, Configuration.Inputs.Count + 1);
                 lock (lockerChannels)
                 {
                     foreach (var item in from w in Configuration.Channels where Melvitia.Configuration.Types.ConfUtils.IsMultiloggerChannelCalculated(w.Type.DataValue)  && DeviceSettings.Channels.Contains(w.Number) select w)

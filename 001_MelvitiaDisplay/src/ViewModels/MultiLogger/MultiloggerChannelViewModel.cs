@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using Melvitia.Configuration.Types;
 using Melvitia.CommService.Common;
+using Melvitia.CommService.Common.OperationThreads;
 using Melvitia.CommService.Common.OperationThreads.Multilogger;
 using Melvitia.Configuration.Types.Multilogger;
 using Melvitia.Display.Models;

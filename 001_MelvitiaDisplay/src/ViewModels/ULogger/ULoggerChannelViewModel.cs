@@ -180,7 +180,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                         }
                         if (this.NeededDataFromChannelByNumber != null && this.NeededDataFromChannelByNumber.Actual.State == Utils.ConvertUtils.FloatStateEnum.OK)
                         {
-                            pressure = Quantities.UnitConverter.ConvertValue(this.NeededDataFromChannelByNumber.Actual.Value, Melvitia.Configuration.Types.ConfUtils.GetPressUnitEnumFromConfPressType(this.ULoggerConfiguration.PressureUnit), Melvitia.Configuration.Types.PressureUnitEnum.Pascal)*100; //Zde 100 k prevodu mbar -> pascaly POZOR!
+                            pressure = Quantities.UnitConverter.ConvertValue(this.NeededDataFromChannelByNumber.Actual.Value, Melvitia.Configuration.Types.ConfUtils.GetPressUnitEnumFromConfPressType(this.ULoggerConfiguration.PressureUnit), Melvitia.Configuration.Types.PressureUnitEnum.Pascal);
                         }
                     }                    
                     switch (ULoggerChannelConfiguration.Type)

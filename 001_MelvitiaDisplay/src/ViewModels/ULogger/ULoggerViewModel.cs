@@ -684,7 +684,7 @@ namespace Melvitia.Display.ViewModels.ULogger
         {
             // Eight per-channel mark slots, matching the eight-step loop in NewDisplayData and the
             // eight-bit mask of the reset command.
-            this.MinMaxTimeDeviceMarks = new MinMaxTimeMarksDeviceModel(8);
+            this.MinMaxTimeDeviceMarks = new MinMaxTimeMarksDeviceModel(9);
 
             this.Channels = new ObservableCollection<ULoggerChannelViewModel>();
             // The command does nothing while no EraseMinMaxValuesDelegate is attached, because the
