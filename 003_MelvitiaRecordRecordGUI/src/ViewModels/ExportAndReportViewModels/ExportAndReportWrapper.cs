@@ -1,0 +1,180 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Controls;
+using System.Windows.Threading;
+using Melvitia.Record.RecordGUI.Models;
+using Melvitia.Record.RecordGUI.ViewModels.GraphViewModels;
+using Melvitia.Record.RecordGUI.ViewModels.GraphViewModels.Graphs;
+using Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels;
+using Melvitia.Reports.ReportTotal;
+using Melvitia.Turtle.ControlLibrary.Wrappers;
+using Melvitia.Types.Companies;
+
+namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
+{
+    /// <summary>
+    /// The exports and reports of a record, run with what the record viewer hands over.
+    /// </summary>
+    public class ExportAndReportWrapper
+    {
+        #region Variables
+
+        private readonly RecordModel recordData;
+
+        private readonly RecordDataGraphController graphController;
+
+        private readonly StatisticsViewModel statisticsViewModel;
+
+        private readonly Action<IOException> ioException;
+
+        private readonly Action exportGraphAllInOneToPdf;
+
+        private readonly Action exportGraphsByChanToPdf;
+
+        private readonly Func<DateTime?, DateTime?, UserControl> goToGraphsByChan;
+
+        private readonly Action close;
+
+        #endregion Variables
+
+        #region Constructors
+
+        /// <summary>
+        /// Creates the exports and reports of a record.
+        /// </summary>
+        /// <param name="recordData">The record.</param>
+        /// <param name="visionData">Data the program shares with its modules.</param>
+        /// <param name="graphController">Graphs of the record.</param>
+        /// <param name="statisticsViewModel">Statistics of the record, giving the statistics settings.</param>
+        /// <param name="exportToDbWrapper">Export to the database; its work gets the <see cref="RecordModel"/>.</param>
+        /// <param name="mainDispatcher">Dispatcher of the user interface thread.</param>
+        /// <param name="ioException">Shows an IO error.</param>
+        /// <param name="exportGraphAllInOneToPdf">Exports the all-in-one graph to PDF.</param>
+        /// <param name="exportGraphsByChanToPdf">Exports the channel-by-channel graphs to PDF.</param>
+        /// <param name="goToGraphsByChan">Shows all the channel-by-channel graphs zoomed to a range and returns their view.</param>
+        /// <param name="close">Closes the export and report dialog.</param>
+        public ExportAndReportWrapper(
+            RecordModel recordData,
+            VisionDataModel.VisionDataModel visionData,
+            RecordDataGraphController graphController,
+            StatisticsViewModel statisticsViewModel,
+            CommandStateProgressWrapper exportToDbWrapper,
+            Dispatcher mainDispatcher,
+            Action<IOException> ioException,
+            Action exportGraphAllInOneToPdf,
+            Action exportGraphsByChanToPdf,
+            Func<DateTime?, DateTime?, UserControl> goToGraphsByChan,
+            Action close)
+        {
+            this.recordData = recordData;
+            this.graphController = graphController;
+            this.statisticsViewModel = statisticsViewModel;
+            this.ioException = ioException;
+            this.exportGraphAllInOneToPdf = exportGraphAllInOneToPdf;
+            this.exportGraphsByChanToPdf = exportGraphsByChanToPdf;
+            this.goToGraphsByChan = goToGraphsByChan;
+            this.close = close;
+            ExportToDb = exportToDbWrapper;
+            if (exportToDbWrapper != null)
+            {
+                exportToDbWrapper.PropertyChanged += (s, e) =>
+                {
+                    if (e.PropertyName == "Error" && exportToDbWrapper.Error is IOException)
+                    {
+                        mainDispatcher.BeginInvoke(ioException, exportToDbWrapper.Error);
+                    }
+                };
+            }
+        }
+
+        #endregion Constructors
+
+        #region Properties
+
+        /// <summary>
+        /// Gets or sets the action asking whether to build a report of a lot of pages (yes action, no action).
+        /// </summary>
+        public Action<Action<object>, Action<object>> LotOfPagesAction { get; set; }
+
+        /// <summary>
+        /// Gets the export to the database, with its state and progress.
+        /// </summary>
+        public CommandStateProgressWrapper ExportToDb { get; private set; }
+
+        #endregion Properties
+
+        #region Public methods
+
+        /// <summary>
+        /// Exports the all-in-one graph to PDF and closes the dialog.
+        /// </summary>
+        public void ExportGraphAllInOneToPdf()
+        {
+            exportGraphAllInOneToPdf();
+            close();
+        }
+
+        /// <summary>
+        /// Exports the channel-by-channel graphs to PDF and closes the dialog.
+        /// </summary>
+        public void ExportGraphsByChanToPdf()
+        {
+            exportGraphsByChanToPdf();
+            close();
+        }
+
+        /// <summary>
+        /// Shows the total report of the filtered record, with the channel-by-channel charts of its range,
+        /// and closes the dialog.
+        /// </summary>
+        public void ShowTotalReport()
+        {
+            try
+            {
+                UserControl view = goToGraphsByChan(recordData.FilteredRecordData.MinDateTime, recordData.FilteredRecordData.MaxDateTime);
+                Dictionary<string, ParamsChannel> paramsChannels = new Dictionary<string, ParamsChannel>();
+                foreach (KeyValuePair<GraphItemViewModel, System.Drawing.Image> image in graphController.ChanByChanVM.GetChartImages(view))
+                {
+                    paramsChannels.Add(image.Key.Channel.PropertyNameColumn, new ParamsChannel(string.Empty, string.Empty, false, image.Value));
+                }
+
+                using (ReportTotal report = new ReportTotal())
+                {
+                    report.Import(
+                        null,
+                        new ParamsGeneral(true),
+                        new ParamsCompany(),
+                        new ParamsCopyright(),
+                        new ParamsStatistics(statisticsViewModel.StatisticsSettingsModel.MKTMeasInFahrenheit, statisticsViewModel.StatisticsSettingsModel.MKTActivationEnergy),
+                        paramsChannels,
+                        recordData.FilteredRecordData);
+                    report.Show();
+                }
+            }
+            catch (IOException exc)
+            {
+                ioException(exc);
+            }
+            close();
+        }
+
+        /// <summary>
+        /// Starts the export of the record to the database.
+        /// </summary>
+        public void ExportToDatabase()
+        {
+            ExportToDb.Command.Execute(recordData);
+        }
+
+        /// <summary>
+        /// Closes the dialog.
+        /// </summary>
+        public void Close()
+        {
+            close();
+        }
+
+        #endregion Public methods
+    }
+}
