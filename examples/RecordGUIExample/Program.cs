@@ -5,28 +5,20 @@
  *
  *   RecordGUIExample.exe samples.csv      (e.g. examples/ReportsExample/samples.csv)
  *
- * The CSV is the one of the reports example: the first line names the columns after "Time":
- * A:description:quantity:unit:decimals (analog), B:description:signal:on text:off text (binary) or
- * I:description (interrupts); each next line holds the time and one value a column, a trailing "!"
- * marks an alarm, "E" followed by a code an error value, an interrupt cell holds the cause or stays empty.
+ * The CSV is the one of the reports example, read by its ReadSamples.
  * No licence is full here, so the viewer shows its licence restriction for export, report and graph print.
  */
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using System.Windows;
-using Melvitia.Record.RecordDataTypes.DataGridModels;
-using Melvitia.Record.RecordDataTypes.DataGridModels.Columns;
 using Melvitia.Record.RecordDataTypes.DataGridModels.Samples;
 using Melvitia.Record.RecordGUI;
 using Melvitia.Record.RecordGUI.Models;
 using Melvitia.RecordCodecs;
 using Melvitia.Turtle.ControlLibrary.Wrappers;
-using Melvitia.Types;
-using Melvitia.Utils.ConvertUtils;
 
 namespace RecordGUIExample
 {
@@ -44,7 +36,7 @@ namespace RecordGUIExample
             }
 
             string[] lines = File.ReadAllLines(args[0]).Where(l => l.Trim().Length > 0).ToArray();
-            RecordData record = new RecordData(new RecordInfo("Example record"), ReadSamples(lines));
+            RecordData record = new RecordData(new RecordInfo("Example record"), ReportsExample.Program.ReadSamples(lines));
             string dataFolder = Path.GetDirectoryName(Path.GetFullPath(args[0]));
 
             // The program exports to its database; here the filtered rows go to a text file in the data folder.
@@ -98,48 +90,6 @@ namespace RecordGUIExample
             if (cell is AnalogSample) return ((AnalogSample)cell).Value.ToString(null, inv);
             if (cell is InterruptSample) return ((InterruptSample)cell).Cause;
             return cell == null ? string.Empty : cell.ToString();
-        }
-
-        /// <summary>Reads the samples CSV the way the reports example does.</summary>
-        private static CommonModel ReadSamples(string[] lines)
-        {
-            List<ColumnDataGrid> columns = new List<ColumnDataGrid> { new DateTimeColumn("DateTime", "Time") };
-            string[] heads = lines[0].Split(';');
-            for (int i = 1; i < heads.Length; i++)
-            {
-                string[] h = heads[i].Split(':');
-                string name = "Column" + i;
-                if (h[0] == "A") columns.Add(new AnalogChannel(name, i, h[1], h[2], h[3], int.Parse(h[4]), false));
-                else if (h[0] == "B") columns.Add(new BinaryChannel(name, i, h[1], h[2], h[3], h[4]));
-                else columns.Add(new InterruptChannel(name, h[1]));
-            }
-
-            List<object[]> rows = new List<object[]>();
-            foreach (string[] cells in lines.Skip(1).Select(l => l.Split(';')))
-            {
-                object[] row = new object[columns.Count];
-                bool interrupt = columns.Select((c, i) => c is InterruptChannel && cells[i].Trim().Length > 0).Any(x => x);
-                row[0] = new DateTimeCell(DateTime.Parse(cells[0], inv), interrupt);
-                for (int i = 1; i < columns.Count; i++)
-                {
-                    string text = cells[i].Trim();
-                    bool alarm = text.EndsWith("!");
-                    text = text.TrimEnd('!');
-                    if (columns[i] is AnalogChannel)
-                    {
-                        FloatAndState value = text.StartsWith("E")
-                            ? new FloatAndStateCommon(float.Parse(text.Substring(1), inv), FloatStateEnum.Error)
-                            : new FloatAndStateCommon(float.Parse(text, inv), FloatStateEnum.OK);
-                        row[i] = new AnalogSample(value, interrupt, true, alarm, false);
-                    }
-                    else if (columns[i] is BinaryChannel)
-                        row[i] = new BinarySample(text == "1", (BinaryChannel)columns[i], interrupt, true, alarm, false);
-                    else if (text.Length > 0)
-                        row[i] = new InterruptSample(text);
-                }
-                rows.Add(row);
-            }
-            return new CommonModel(new Header(new Device(1234, "Example logger", "Example record", columns)), rows);
         }
     }
 }

@@ -37,7 +37,7 @@ using Melvitia.Utils.ConvertUtils;
 
 namespace ReportsExample
 {
-    internal static class Program
+    public static class Program
     {
         private static readonly CultureInfo inv = CultureInfo.InvariantCulture;
 
@@ -129,7 +129,8 @@ namespace ReportsExample
             return 0;
         }
 
-        private static CommonModel ReadSamples(string[] lines)
+        /// <summary>Reads the CSV of samples described above into a record (the record viewer example reads it too).</summary>
+        public static CommonModel ReadSamples(string[] lines)
         {
             List<ColumnDataGrid> columns = new List<ColumnDataGrid> { new DateTimeColumn("DateTime", "Time") };
             string[] heads = lines[0].Split(';');
