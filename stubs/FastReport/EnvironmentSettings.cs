@@ -10,7 +10,7 @@ namespace FastReport
     #region Enums
     /// <summary>Buttons of the preview toolbar; the stand-in has items for Print, Save and Close.</summary>
     [Flags]
-    public enum PreviewButtons { None = 0, Print = 1, Save = 2, Find = 4, Zoom = 8, PageSetup = 16, Navigator = 32, Close = 64 }
+    public enum PreviewButtons { Print = 1, Save = 2, Find = 4, Zoom = 8, PageSetup = 16, Navigator = 32, Close = 64 }
 
     /// <summary>Cloud storages offered by the preview; the stand-in has none.</summary>
     [Flags]

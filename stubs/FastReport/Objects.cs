@@ -15,7 +15,7 @@ namespace FastReport
     public enum HorzAlign { Left, Center, Right }
 
     /// <summary>Vertical alignment of a text.</summary>
-    public enum VertAlign { Top, Center, Bottom }
+    public enum VertAlign { Top, Center }
 
     /// <summary>Sides of an object that have a border line.</summary>
     [Flags]
@@ -26,7 +26,7 @@ namespace FastReport
 
     /// <summary>Pages of a page header or footer an object prints on.</summary>
     [Flags]
-    public enum PrintOn { None = 0, FirstPage = 1, LastPage = 2, OddPages = 4, EvenPages = 8 }
+    public enum PrintOn { FirstPage = 1, LastPage = 2, OddPages = 4, EvenPages = 8 }
     #endregion
 
     /// <summary>
@@ -96,12 +96,12 @@ namespace FastReport
     /// <summary>A printable object: border, fill, grow flags and the print-time events.</summary>
     public class ReportComponentBase : ComponentBase
     {
-        private Border border = new Border();
+        private readonly Border border = new Border();
         private Color fillColor = Color.Transparent;
         private PrintOn printOn = PrintOn.FirstPage | PrintOn.LastPage | PrintOn.OddPages | PrintOn.EvenPages;
 
         /// <summary>Border of the object.</summary>
-        public Border Border { get { return border; } set { border = value; } }
+        public Border Border { get { return border; } }
         /// <summary>Fill colour.</summary>
         public Color FillColor { get { return fillColor; } set { fillColor = value; } }
         /// <summary>Whether the object may grow with its contents.</summary>

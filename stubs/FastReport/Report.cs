@@ -24,10 +24,10 @@ namespace FastReport
     public enum PrintPages { All, Odd, Even }
 
     /// <summary>How pages are put on the sheets; kept only.</summary>
-    public enum PrintMode { Default, Split, Scale }
+    public enum PrintMode { Default }
 
     /// <summary>Pages per sheet; kept only.</summary>
-    public enum PagesOnSheet { One, Two, Four, Eight }
+    public enum PagesOnSheet { One }
     #endregion
 
     /// <summary>
@@ -58,7 +58,7 @@ namespace FastReport
         /// <summary>Template pages.</summary>
         public ObjectCollection<Base> Pages { get { return pages; } }
         /// <summary>Print settings.</summary>
-        public PrintSettings PrintSettings { get { return printSettings; } internal set { printSettings = value; } }
+        public PrintSettings PrintSettings { get { return printSettings; } }
         /// <summary>Whether Prepare runs twice so that [TotalPages#] is known (0 otherwise).</summary>
         public bool DoublePass { get; set; }
         /// <summary>Whether null values of DataTable columns print as the column type's default.</summary>

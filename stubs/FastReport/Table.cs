@@ -7,7 +7,7 @@ using FastReport.Utils;
 namespace FastReport.Table
 {
     /// <summary>How a table too wide for the page is continued; the stand-in keeps the value only.</summary>
-    public enum TableLayout { AcrossThenDown, DownThenAcross, Wrapped }
+    public enum TableLayout { AcrossThenDown, Wrapped }
 
     /// <summary>
     /// A grid of cells. While the report prepares, each printed row becomes one text line of its

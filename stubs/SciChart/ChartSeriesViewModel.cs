@@ -14,12 +14,12 @@ namespace Abt.Controls.SciChart
         /// <summary>
         /// The data of the series.
         /// </summary>
-        IDataSeries DataSeries { get; set; }
+        IDataSeries DataSeries { get; }
 
         /// <summary>
         /// The series that shows the data.
         /// </summary>
-        IRenderableSeries RenderSeries { get; set; }
+        IRenderableSeries RenderSeries { get; }
     }
 
     #endregion
@@ -46,9 +46,8 @@ namespace Abt.Controls.SciChart
         public IDataSeries DataSeries
         {
             get { return dataSeries; }
-            set { dataSeries = value; }
         }
-        IDataSeries dataSeries;
+        readonly IDataSeries dataSeries;
 
         /// <summary>
         /// The series that shows the data.
@@ -56,9 +55,8 @@ namespace Abt.Controls.SciChart
         public IRenderableSeries RenderSeries
         {
             get { return renderSeries; }
-            set { renderSeries = value; }
         }
-        IRenderableSeries renderSeries;
+        readonly IRenderableSeries renderSeries;
     }
 
     #endregion

@@ -31,13 +31,6 @@ namespace Abt.Controls.SciChart
     public abstract class Range<T> : IRange where T : IComparable
     {
         /// <summary>
-        /// Creates an empty range.
-        /// </summary>
-        protected Range()
-        {
-        }
-
-        /// <summary>
         /// Creates the range from min to max.
         /// </summary>
         protected Range(T min, T max)
@@ -46,25 +39,8 @@ namespace Abt.Controls.SciChart
             this.max = max;
         }
 
-        /// <summary>
-        /// The lower bound.
-        /// </summary>
-        public T Min
-        {
-            get { return min; }
-            set { min = value; }
-        }
-        T min;
-
-        /// <summary>
-        /// The upper bound.
-        /// </summary>
-        public T Max
-        {
-            get { return max; }
-            set { max = value; }
-        }
-        T max;
+        readonly T min;
+        readonly T max;
 
         IComparable IRange.Min { get { return min; } }
 
@@ -81,40 +57,9 @@ namespace Abt.Controls.SciChart
     public class DateRange : Range<DateTime>
     {
         /// <summary>
-        /// Creates an empty range (for XAML).
-        /// </summary>
-        public DateRange()
-        {
-        }
-
-        /// <summary>
         /// Creates the range from min to max.
         /// </summary>
         public DateRange(DateTime min, DateTime max) : base(min, max)
-        {
-        }
-    }
-
-    #endregion
-
-    #region DoubleRange
-
-    /// <summary>
-    /// A range of numeric values.
-    /// </summary>
-    public class DoubleRange : Range<double>
-    {
-        /// <summary>
-        /// Creates an empty range (for XAML).
-        /// </summary>
-        public DoubleRange()
-        {
-        }
-
-        /// <summary>
-        /// Creates the range from min to max.
-        /// </summary>
-        public DoubleRange(double min, double max) : base(min, max)
         {
         }
     }

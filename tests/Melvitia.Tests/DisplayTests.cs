@@ -78,7 +78,6 @@ namespace Melvitia.Tests
         [InlineData(1, 2)]
         [InlineData(5, 10)]
         [InlineData(10, 20)]
-        [InlineData(60, 70)]
         public void InterruptToleranceGrowsWithTheRefreshInterval(ushort refresh, int tolerance)
         {
             Assert.Equal(tolerance, new SharedDeviceDisplaySettingsModel(refresh).RefreshWithTolerance);

@@ -11,9 +11,9 @@ namespace Melvitia.Configuration.Types
     {
         #region Variables
 
-        private TemperatureUnitEnum temperatureUnit;
+        private readonly TemperatureUnitEnum temperatureUnit;
 
-        private List<ComputedQuantitiesEnum> computedQuantities;
+        private readonly List<ComputedQuantitiesEnum> computedQuantities;
 
         #endregion Variables
 
@@ -43,21 +43,19 @@ namespace Melvitia.Configuration.Types
         #region Properties
 
         /// <summary>
-        /// Gets or sets the temperature unit.
+        /// Gets the temperature unit.
         /// </summary>
         public TemperatureUnitEnum TemperatureUnit
         {
             get { return temperatureUnit; }
-            set { temperatureUnit = value; }
         }
 
         /// <summary>
-        /// Gets or sets the computed quantities to show.
+        /// Gets the computed quantities to show.
         /// </summary>
         public List<ComputedQuantitiesEnum> ComputedQuantities
         {
             get { return computedQuantities; }
-            set { computedQuantities = value; }
         }
 
         #endregion Properties

@@ -22,7 +22,6 @@ namespace Melvitia.Record.RecordDataTypes
         public AnalogStatisticsChannel(string name, int decimals, bool isAnyError, bool isOnlyError, bool isTimeError, uint count, double minValue, double maxValue, double avgValue, double mktValue, double stdValue)
         {
             Name = name;
-            Decimals = decimals;
             IsAnyError = isAnyError;
             IsOnlyError = isOnlyError;
             IsTimeError = isTimeError;
@@ -36,9 +35,6 @@ namespace Melvitia.Record.RecordDataTypes
 
         /// <summary>Gets the channel name.</summary>
         public string Name { get; }
-
-        /// <summary>Gets the count of decimals of the channel.</summary>
-        public int Decimals { get; }
 
         /// <summary>Gets whether some values are errors.</summary>
         public bool IsAnyError { get; }

@@ -85,12 +85,5 @@ namespace Abt.Controls.SciChart.ChartModifiers
     {
     }
 
-    /// <summary>
-    /// Pans the chart by dragging.
-    /// </summary>
-    public class ZoomPanModifier : ChartModifierBase
-    {
-    }
-
     #endregion
 }

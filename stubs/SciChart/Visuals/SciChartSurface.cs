@@ -99,7 +99,7 @@ namespace Abt.Controls.SciChart.Visuals
         }
 
         /// <summary>
-        /// The (first) X axis; setting it puts it into XAxes.
+        /// The X axis.
         /// </summary>
         public AxisBase XAxis
         {
@@ -116,13 +116,6 @@ namespace Abt.Controls.SciChart.Visuals
             set { SetValue(YAxisProperty, value); }
         }
 
-        /// <summary>
-        /// All X axes, told apart by their Id.
-        /// </summary>
-        public ObservableCollection<AxisBase> XAxes
-        {
-            get { return xAxes; }
-        }
         readonly ObservableCollection<AxisBase> xAxes;
 
         /// <summary>

@@ -9,8 +9,6 @@ namespace Melvitia.Configuration.Types.RSLogger
     {
         #region Variables
 
-        private readonly ConfigurationRSLogger configuration;
-
         private byte number;
 
         private string description;
@@ -45,7 +43,6 @@ namespace Melvitia.Configuration.Types.RSLogger
         /// <param name="configuration">Configuration the channel belongs to.</param>
         public ChannelRSLogger(ConfigurationRSLogger configuration)
         {
-            this.configuration = configuration;
             alarm = new ChannelAlarm();
             calibration_K = 1.0;
             userCalibration_K = 1.0;
@@ -54,12 +51,6 @@ namespace Melvitia.Configuration.Types.RSLogger
         #endregion Constructors
 
         #region Properties
-
-        /// <summary>Gets the configuration the channel belongs to.</summary>
-        internal ConfigurationRSLogger Configuration
-        {
-            get { return configuration; }
-        }
 
         /// <inheritdoc/>
         public byte Number

@@ -8,8 +8,6 @@ namespace Melvitia.Configuration.Types.ULogger
     {
         #region Variables
 
-        private readonly ConfigurationULogger configuration;
-
         private byte number;
 
         private string description;
@@ -38,7 +36,6 @@ namespace Melvitia.Configuration.Types.ULogger
         /// <param name="configuration">Configuration the channel belongs to.</param>
         public ChannelULogger(ConfigurationULogger configuration)
         {
-            this.configuration = configuration;
             measuring = true;
             recalculation = new ChannelRecalculation();
         }
@@ -46,12 +43,6 @@ namespace Melvitia.Configuration.Types.ULogger
         #endregion Constructors
 
         #region Properties
-
-        /// <summary>Gets the configuration the channel belongs to.</summary>
-        internal ConfigurationULogger Configuration
-        {
-            get { return configuration; }
-        }
 
         /// <inheritdoc/>
         public byte Number

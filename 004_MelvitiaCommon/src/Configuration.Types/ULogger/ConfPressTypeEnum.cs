@@ -21,9 +21,6 @@ namespace Melvitia.Configuration.Types.ULogger
         INHG,
 
         /// <summary>Pound per square inch.</summary>
-        PSI,
-
-        /// <summary>Pascal.</summary>
-        PA
+        PSI
     }
 }

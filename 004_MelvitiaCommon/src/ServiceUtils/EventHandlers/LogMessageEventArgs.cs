@@ -20,8 +20,6 @@ namespace Melvitia.ServiceUtils.EventHandlers
 
         private readonly string message;
 
-        private readonly Exception exception;
-
         #endregion Variables
 
         #region Constructors
@@ -36,7 +34,6 @@ namespace Melvitia.ServiceUtils.EventHandlers
         {
             this.logType = logType;
             this.message = message;
-            this.exception = exception;
         }
 
         #endregion Constructors
@@ -53,12 +50,6 @@ namespace Melvitia.ServiceUtils.EventHandlers
         public string Message
         {
             get { return message; }
-        }
-
-        /// <summary>Gets the exception the message reports, or null.</summary>
-        public Exception Exception
-        {
-            get { return exception; }
         }
 
         #endregion Properties

@@ -117,22 +117,6 @@ namespace Abt.Controls.SciChart.Model.DataSeries
             }
         }
 
-        /// <summary>
-        /// The X values held, oldest first.
-        /// </summary>
-        public IList<TX> XValues
-        {
-            get { lock (syncRoot) return xValues.ToArray(); }
-        }
-
-        /// <summary>
-        /// The Y values held, oldest first.
-        /// </summary>
-        public IList<TY> YValues
-        {
-            get { lock (syncRoot) return yValues.ToArray(); }
-        }
-
         #endregion
 
         #region Methods

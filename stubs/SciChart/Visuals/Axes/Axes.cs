@@ -28,8 +28,6 @@ namespace Abt.Controls.SciChart.Visuals.Axes
         Left,
         /// <summary>Right side.</summary>
         Right,
-        /// <summary>Top side.</summary>
-        Top,
         /// <summary>Bottom side.</summary>
         Bottom
     }

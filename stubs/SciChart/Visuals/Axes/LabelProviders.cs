@@ -15,14 +15,6 @@ namespace Abt.Controls.SciChart.Visuals.Axes
         /// The text of the axis label for the value.
         /// </summary>
         public abstract string FormatLabel(IComparable dataValue);
-
-        /// <summary>
-        /// The text of the cursor label for the value; the axis label by default.
-        /// </summary>
-        public virtual string FormatCursorLabel(IComparable dataValue)
-        {
-            return FormatLabel(dataValue);
-        }
     }
 
     #endregion

@@ -20,17 +20,12 @@ namespace Abt.Controls.SciChart.Visuals.RenderableSeries
         /// <summary>
         /// The colour of the line.
         /// </summary>
-        Color SeriesColor { get; set; }
-
-        /// <summary>
-        /// The Id of the X axis the series is measured on.
-        /// </summary>
-        string XAxisId { get; set; }
+        Color SeriesColor { get; }
 
         /// <summary>
         /// The Id of the Y axis the series is measured on.
         /// </summary>
-        string YAxisId { get; set; }
+        string YAxisId { get; }
     }
 
     #endregion

@@ -32,14 +32,6 @@ namespace Melvitia.Turtle.ControlLibrary.Graphs
         #region Properties
 
         /// <summary>
-        /// Gets the start of the range (the first value in alarm).
-        /// </summary>
-        public AlarmRangePoint StartPoint
-        {
-            get { return startPoint; }
-        }
-
-        /// <summary>
         /// Gets the end of the range (the first value out of alarm); its time is the maximum while the alarm lasts.
         /// </summary>
         public AlarmRangePoint EndPoint
