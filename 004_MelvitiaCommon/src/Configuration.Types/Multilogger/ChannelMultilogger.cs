@@ -5,17 +5,9 @@ namespace Melvitia.Configuration.Types.Multilogger
     /// <summary>
     /// Configuration of one Multilogger channel (1 to 16): the input it measures on and its quantity.
     /// </summary>
-    public class ChannelMultilogger : IChannel
+    public class ChannelMultilogger : ChannelBase
     {
         #region Variables
-
-        private byte number;
-
-        private string description;
-
-        private string physicalUnit;
-
-        private byte decimals;
 
         private byte input;
 
@@ -36,34 +28,6 @@ namespace Melvitia.Configuration.Types.Multilogger
         #endregion Constructors
 
         #region Properties
-
-        /// <inheritdoc/>
-        public byte Number
-        {
-            get { return number; }
-            set { number = value; }
-        }
-
-        /// <inheritdoc/>
-        public string Description
-        {
-            get { return description; }
-            set { description = value; }
-        }
-
-        /// <inheritdoc/>
-        public string PhysicalUnit
-        {
-            get { return physicalUnit; }
-            set { physicalUnit = value; }
-        }
-
-        /// <inheritdoc/>
-        public byte Decimals
-        {
-            get { return decimals; }
-            set { decimals = value; }
-        }
 
         /// <summary>Gets or sets the number of the input the channel measures on.</summary>
         public byte Input
@@ -88,8 +52,7 @@ namespace Melvitia.Configuration.Types.Multilogger
         /// </summary>
         internal bool IsSameSettings(ChannelMultilogger other)
         {
-            return number == other.number && input == other.input && type.DataValue == other.type.DataValue
-                && description == other.description && physicalUnit == other.physicalUnit && decimals == other.decimals;
+            return IsSameBase(other) && input == other.input && type.DataValue == other.type.DataValue;
         }
 
         #endregion Internal methods

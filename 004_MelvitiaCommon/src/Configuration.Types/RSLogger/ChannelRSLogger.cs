@@ -5,17 +5,9 @@ namespace Melvitia.Configuration.Types.RSLogger
     /// counters read bytes 4 to 7. The raw value is turned into the user's value by
     /// (raw * Calibration_K + Calibration_Q) * UserCalibration_K + UserCalibration_Q.
     /// </summary>
-    public class ChannelRSLogger : IChannel
+    public class ChannelRSLogger : ChannelBase
     {
         #region Variables
-
-        private byte number;
-
-        private string description;
-
-        private string physicalUnit;
-
-        private byte decimals;
 
         private InputTypeEnum inputType;
 
@@ -51,34 +43,6 @@ namespace Melvitia.Configuration.Types.RSLogger
         #endregion Constructors
 
         #region Properties
-
-        /// <inheritdoc/>
-        public byte Number
-        {
-            get { return number; }
-            set { number = value; }
-        }
-
-        /// <inheritdoc/>
-        public string Description
-        {
-            get { return description; }
-            set { description = value; }
-        }
-
-        /// <summary>Gets or sets the unit of the channel's values.</summary>
-        public string PhysicalUnit
-        {
-            get { return physicalUnit; }
-            set { physicalUnit = value; }
-        }
-
-        /// <inheritdoc/>
-        public byte Decimals
-        {
-            get { return decimals; }
-            set { decimals = value; }
-        }
 
         /// <summary>Gets or sets the input type.</summary>
         public InputTypeEnum InputType

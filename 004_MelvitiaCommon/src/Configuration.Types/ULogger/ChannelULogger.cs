@@ -4,17 +4,9 @@ namespace Melvitia.Configuration.Types.ULogger
     /// Configuration of one ULogger channel: channels 1 to 8 measure, channels 9 to 13 are the humidity
     /// quantities the display computes.
     /// </summary>
-    public class ChannelULogger : IChannel
+    public class ChannelULogger : ChannelBase
     {
         #region Variables
-
-        private byte number;
-
-        private string description;
-
-        private string physicalUnit;
-
-        private byte decimals;
 
         private ChannelTypeEnum type;
 
@@ -43,34 +35,6 @@ namespace Melvitia.Configuration.Types.ULogger
         #endregion Constructors
 
         #region Properties
-
-        /// <inheritdoc/>
-        public byte Number
-        {
-            get { return number; }
-            set { number = value; }
-        }
-
-        /// <inheritdoc/>
-        public string Description
-        {
-            get { return description; }
-            set { description = value; }
-        }
-
-        /// <inheritdoc/>
-        public string PhysicalUnit
-        {
-            get { return physicalUnit; }
-            set { physicalUnit = value; }
-        }
-
-        /// <inheritdoc/>
-        public byte Decimals
-        {
-            get { return decimals; }
-            set { decimals = value; }
-        }
 
         /// <summary>Gets or sets the quantity of the channel.</summary>
         public ChannelTypeEnum Type
@@ -121,8 +85,7 @@ namespace Melvitia.Configuration.Types.ULogger
         /// </summary>
         internal bool IsSameSettings(ChannelULogger other)
         {
-            return number == other.number && type == other.type && measuring == other.measuring
-                && description == other.description && physicalUnit == other.physicalUnit && decimals == other.decimals
+            return IsSameBase(other) && type == other.type && measuring == other.measuring
                 && binarDescriptionOn == other.binarDescriptionOn && binarDescriptionOff == other.binarDescriptionOff;
         }
 
