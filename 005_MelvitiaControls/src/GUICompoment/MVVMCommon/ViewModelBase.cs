@@ -1,32 +1,9 @@
-using System.ComponentModel;
-
 namespace Melvitia.GUICompoment.MVVMCommon
 {
     /// <summary>
-    /// Base of the view models: notifies the view of changed properties.
+    /// Base of the view models: notifies the view of changed properties, as the models do.
     /// </summary>
-    public abstract class ViewModelBase : INotifyPropertyChanged
+    public abstract class ViewModelBase : ModelBase
     {
-        #region INotifyPropertyChanged
-
-        /// <summary>
-        /// Raised when a property value changes.
-        /// </summary>
-        public event PropertyChangedEventHandler PropertyChanged;
-
-        /// <summary>
-        /// Raises <see cref="PropertyChanged"/> for the named property.
-        /// </summary>
-        /// <param name="propertyName">Name of the changed property.</param>
-        protected void OnPropertyChanged(string propertyName)
-        {
-            PropertyChangedEventHandler handler = PropertyChanged;
-            if (handler != null)
-            {
-                handler(this, new PropertyChangedEventArgs(propertyName));
-            }
-        }
-
-        #endregion INotifyPropertyChanged
     }
 }
