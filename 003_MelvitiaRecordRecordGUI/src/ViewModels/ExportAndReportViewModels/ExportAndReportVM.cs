@@ -25,6 +25,8 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
             isMenuVisible = true;
             ExportGraphAllInOneToPdfCommand = new RelayCommand(o => wrapper.ExportGraphAllInOneToPdf());
             ExportGraphsByChanToPdfCommand = new RelayCommand(o => wrapper.ExportGraphsByChanToPdf());
+            ExportValuesToPdfCommand = new RelayCommand(o => wrapper.ExportValuesToPdf());
+            ExportValuesToExcelCommand = new RelayCommand(o => wrapper.ExportValuesToExcel());
             TotalReportCommand = new RelayCommand(o => wrapper.ShowTotalReport());
             ExportToDbCommand = new RelayCommand(o =>
             {
@@ -66,6 +68,16 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
         /// Gets the command exporting the channel-by-channel graphs to PDF.
         /// </summary>
         public RelayCommand ExportGraphsByChanToPdfCommand { get; private set; }
+
+        /// <summary>
+        /// Gets the command exporting the values of the filtered record to PDF.
+        /// </summary>
+        public RelayCommand ExportValuesToPdfCommand { get; private set; }
+
+        /// <summary>
+        /// Gets the command exporting the values of the filtered record to Excel.
+        /// </summary>
+        public RelayCommand ExportValuesToExcelCommand { get; private set; }
 
         /// <summary>
         /// Gets the command showing the total report.

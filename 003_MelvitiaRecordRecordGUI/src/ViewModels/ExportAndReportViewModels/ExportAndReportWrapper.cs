@@ -3,10 +3,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Controls;
 using System.Windows.Threading;
+using Melvitia.Record.RecordDataTypes.DataGridModels;
 using Melvitia.Record.RecordGUI.Models;
+using Melvitia.Record.RecordGUI.Resources;
 using Melvitia.Record.RecordGUI.ViewModels.GraphViewModels;
 using Melvitia.Record.RecordGUI.ViewModels.GraphViewModels.Graphs;
 using Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels;
+using Melvitia.Reports;
+using Melvitia.Reports.Code.Final.Common.Settings;
 using Melvitia.Reports.ReportTotal;
 using Melvitia.Turtle.ControlLibrary.Wrappers;
 using Melvitia.Types.Companies;
@@ -21,6 +25,8 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
         #region Variables
 
         private readonly RecordModel recordData;
+
+        private readonly VisionDataModel.VisionDataModel visionData;
 
         private readonly RecordDataGraphController graphController;
 
@@ -68,6 +74,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
             Action close)
         {
             this.recordData = recordData;
+            this.visionData = visionData;
             this.graphController = graphController;
             this.statisticsViewModel = statisticsViewModel;
             this.ioException = ioException;
@@ -160,6 +167,24 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
         }
 
         /// <summary>
+        /// Exports the values of the filtered record to PDF into the data folder and closes the dialog;
+        /// a record of more than 500 table pages is exported only when the user agrees.
+        /// </summary>
+        public void ExportValuesToPdf()
+        {
+            ExportValues((report, directory, fileName) => report.ExportToAdobe(directory, fileName));
+        }
+
+        /// <summary>
+        /// Exports the values of the filtered record to Excel into the data folder and closes the dialog;
+        /// a record of more than 500 table pages is exported only when the user agrees.
+        /// </summary>
+        public void ExportValuesToExcel()
+        {
+            ExportValues((report, directory, fileName) => report.ExportToExcel(directory, fileName));
+        }
+
+        /// <summary>
         /// Starts the export of the record to the database.
         /// </summary>
         public void ExportToDatabase()
@@ -176,5 +201,64 @@ namespace Melvitia.Record.RecordGUI.ViewModels.ExportAndReportViewModels
         }
 
         #endregion Public methods
+
+        #region Private methods
+
+        /// <summary>
+        /// Asks first when the table of the filtered record prints to more than 500 pages: yes exports, no stays in the dialog.
+        /// </summary>
+        /// <param name="export">Exports the report into a folder under a file name.</param>
+        private void ExportValues(Action<ReportValues, string, string> export)
+        {
+            CommonModel data = recordData.FilteredRecordData;
+            if ((data.CountColumns < 5 ? 1 : (data.CountColumns / 5)) * (data.CountRows / 40) <= 500)
+            {
+                ExportValuesAndClose(export);
+            }
+            else if (LotOfPagesAction != null)
+            {
+                LotOfPagesAction(o => ExportValuesAndClose(export), o => { });
+            }
+        }
+
+        /// <summary>
+        /// Exports the values of the filtered record, with the info rows of the printed table, and closes the dialog.
+        /// </summary>
+        /// <param name="export">Exports the report into a folder under a file name.</param>
+        private void ExportValuesAndClose(Action<ReportValues, string, string> export)
+        {
+            CommonModel data = recordData.FilteredRecordData;
+            try
+            {
+                using (ReportValues report = new ReportValues())
+                {
+                    report.Import(
+                        StrLocal.FixRecGUIReportValuesTitle,
+                        new ParamsInfoRecord
+                        {
+                            DeviceNameVisible = true,
+                            DeviceNameValue = recordData.PreparedRecordData.Header.Device.Description,
+                            DeviceSerialVisible = true,
+                            DeviceSerialValue = recordData.PreparedRecordData.Header.Device.SerialNumber.ToString(),
+                            RecordFileNameVisible = visionData.ReportModel.ShowFileName,
+                            RecordFileNameValue = recordData.SourceFileName,
+                            RecordDescriptionVisible = true,
+                            RecordDescriptionValue = recordData.RecordData.RecordInfo.Description,
+                            RecordDateTimesVisible = true,
+                            RecordDateTimeStart = data.MinDateTime,
+                            RecordDateTimeEnd = data.MaxDateTime
+                        },
+                        data);
+                    export(report, graphController.GraphSettingsData.DataFolderPath, Path.GetFileNameWithoutExtension(recordData.SourceFileName));
+                }
+            }
+            catch (IOException exc)
+            {
+                ioException(exc);
+            }
+            close();
+        }
+
+        #endregion Private methods
     }
 }

@@ -110,7 +110,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.GraphViewModels
         #region Private methods
 
         /// <summary>
-        /// Shows the channels the filter selects once it is applied.
+        /// Shows the channels the filter selects once it is applied, leaving the shown desktop as it is.
         /// </summary>
         private void FilterViewModel_PropertyChanged(object sender, PropertyChangedEventArgs e)
         {
@@ -119,6 +119,8 @@ namespace Melvitia.Record.RecordGUI.ViewModels.GraphViewModels
                 return;
             }
 
+            Action onChartUpdate = AllInOneVM.OnChartUpdate;
+            AllInOneVM.OnChartUpdate = null;
             foreach (ChannelFilterModel channelFilter in filterViewModel.Channels)
             {
                 foreach (GraphBaseViewModel graph in new GraphBaseViewModel[] { AllInOneVM, ChanByChanVM })
@@ -132,6 +134,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.GraphViewModels
                     }
                 }
             }
+            AllInOneVM.OnChartUpdate = onChartUpdate;
         }
 
         /// <summary>
