@@ -1,9 +1,11 @@
+using System.ComponentModel;
+
 namespace Melvitia.Configuration.Types
 {
     /// <summary>
-    /// What the channel configurations of every device family hold alike.
+    /// What the channel configurations of every device family hold alike; a change of the unit is announced to the views.
     /// </summary>
-    public abstract class ChannelBase : IChannel
+    public abstract class ChannelBase : IChannel, INotifyPropertyChanged
     {
         #region Variables
 
@@ -16,6 +18,13 @@ namespace Melvitia.Configuration.Types
         private byte decimals;
 
         #endregion Variables
+
+        #region Events
+
+        /// <inheritdoc/>
+        public event PropertyChangedEventHandler PropertyChanged;
+
+        #endregion Events
 
         #region Properties
 
@@ -37,7 +46,17 @@ namespace Melvitia.Configuration.Types
         public string PhysicalUnit
         {
             get { return physicalUnit; }
-            set { physicalUnit = value; }
+            set
+            {
+                if (physicalUnit != value)
+                {
+                    physicalUnit = value;
+                    if (PropertyChanged != null)
+                    {
+                        PropertyChanged(this, new PropertyChangedEventArgs("PhysicalUnit"));
+                    }
+                }
+            }
         }
 
         /// <inheritdoc/>

@@ -300,6 +300,7 @@ namespace Melvitia.Display.ViewModels.RSLogger
                 {
                     RSLoggerChannelConfiguration.PhysicalUnit = "°C";
                 }
+                GraphVM.ChannelName = RSLoggerConfiguration.GetChannelDescriptionExt(RSLoggerChannelConfiguration.Number);
             }
             
             IsAlarm1 = RSLoggerChannelCurrentMeasuredData.IsAlarm;
