@@ -1,8 +1,10 @@
 using System;
 using System.Linq;
+using Melvitia.Configuration.Types;
 using Melvitia.Configuration.Types.ULogger;
 using Melvitia.Display.Models;
 using Melvitia.Display.ViewModels;
+using Melvitia.Turtle.ControlLibrary.Graphs;
 using Melvitia.Types;
 using Melvitia.Utils.ConvertUtils;
 using Xunit;
@@ -81,6 +83,29 @@ namespace Melvitia.Tests
         public void InterruptToleranceGrowsWithTheRefreshInterval(ushort refresh, int tolerance)
         {
             Assert.Equal(tolerance, new SharedDeviceDisplaySettingsModel(refresh).RefreshWithTolerance);
+        }
+
+        /// <summary>
+        /// A binary line's axis labels, as the graphs take them from the configuration: state 1 is the
+        /// "on" text, and each line of the all-in-one graph keeps its own two places when another goes.
+        /// </summary>
+        [Fact]
+        public void BinaryLinesAreLabelledWithTheirOwnStates()
+        {
+            var configuration = new ConfigurationULogger();
+            configuration.Channels.Add(new ChannelULogger(configuration) { Number = 1, Type = ChannelTypeEnum.Binary, BinarDescriptionOn = "Open", BinarDescriptionOff = "Closed" });
+            configuration.Channels.Add(new ChannelULogger(configuration) { Number = 2, Type = ChannelTypeEnum.Binary, BinarDescriptionOn = "Run", BinarDescriptionOff = "Stop" });
+            var axis = new BinarLabelProvider();
+            foreach (int number in new[] { 1, 2 })
+            {
+                string stateTrue, stateFalse;
+                Assert.True(configuration.GetChannelBinaryDescription(number, out stateTrue, out stateFalse));
+                axis.AddBinarStates(stateTrue, stateFalse);
+            }
+            Assert.Equal(new[] { "Closed", "Open", "Stop", "Run", "" }, new[] { 0, 1, 2, 3, 4 }.Select(y => axis.FormatLabel((double)y)));
+
+            axis.RemoveBinarStates(0);
+            Assert.Equal(new[] { "Stop", "Run", "" }, new[] { 0, 1, 2 }.Select(y => axis.FormatLabel((double)y)));
         }
 
         [Fact]

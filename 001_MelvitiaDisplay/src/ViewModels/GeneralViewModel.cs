@@ -178,98 +178,110 @@ namespace Melvitia.Display.ViewModels
                 }
 
                 DeviceViewModel deviceVM = null;
-                if(configuration is ConfigurationMultiLogger)
+                // The device is looked up, created and added on the main dispatcher: first frames of a new
+                // device that arrive together create it once, no lookup walks the devices while one is
+                // added, and no thread holds lockerDevices while it waits for the dispatcher.
+                this.mainDispatcher.Invoke(new System.Action(() =>
                 {
-                    lock(lockerDevices)
+                    if(configuration is ConfigurationMultiLogger)
                     {
-                        deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is MultiLogger.MultiloggerViewModel);
-                        if(deviceVM == null)
+                        lock(lockerDevices)
                         {
-                            var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
-                            deviceVM = new MultiLogger.MultiloggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
+                            deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is MultiLogger.MultiloggerViewModel);
+                            if(deviceVM == null)
+                            {
+                                var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
+                                deviceVM = new MultiLogger.MultiloggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
 
-                            (deviceVM as Melvitia.Display.ViewModels.MultiLogger.MultiloggerViewModel).RefreshMinMaxTimeMarkDelegate = (object sender, DeviceEventArgs e) =>
-                                {
-                                    if (RefreshMinMaxTimeMarkDelegate != null)
+                                (deviceVM as Melvitia.Display.ViewModels.MultiLogger.MultiloggerViewModel).RefreshMinMaxTimeMarkDelegate = (object sender, DeviceEventArgs e) =>
                                     {
-                                        RefreshMinMaxTimeMarkDelegate(sender, e);
-                                    }
-                               };
+                                        if (RefreshMinMaxTimeMarkDelegate != null)
+                                        {
+                                            RefreshMinMaxTimeMarkDelegate(sender, e);
+                                        }
+                                   };
 
-                            (deviceVM as Melvitia.Display.ViewModels.MultiLogger.MultiloggerViewModel).LogMessageEvent += (object sender, LogMessageEventArgs e) =>
+                                (deviceVM as Melvitia.Display.ViewModels.MultiLogger.MultiloggerViewModel).LogMessageEvent += (object sender, LogMessageEventArgs e) =>
+                                    {
+                                        if (LogMessageEvent != null)
+                                        {
+                                            LogMessageEvent(sender, e);
+                                        }
+                                    };
+                            }
+                        }
+                    }
+                    else if(configuration is ConfigurationRSLogger)
+                    {
+                        lock(lockerDevices)
+                        {
+                            deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is Melvitia.Display.ViewModels.RSLogger.RSLoggerViewModel);
+                            if(deviceVM == null)
+                            {
+                                var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
+                                deviceSettings.Configuration = configuration;
+                                deviceVM = new RSLogger.RSLoggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
+                            }
+                        }
+                    }
+                    else if (configuration is ConfigurationULogger)
+                    {
+                        lock (lockerDevices)
+                        {
+                            deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is Melvitia.Display.ViewModels.ULogger.ULoggerViewModel);
+                            if (deviceVM == null)
+                            {
+                                var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
+                                deviceSettings.Configuration = configuration;
+                                deviceVM = new ULogger.ULoggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
+
+                                (deviceVM as Melvitia.Display.ViewModels.ULogger.ULoggerViewModel).LogMessageEvent += (object sender, LogMessageEventArgs e) =>
                                 {
                                     if (LogMessageEvent != null)
                                     {
                                         LogMessageEvent(sender, e);
                                     }
                                 };
+                            }
                         }
                     }
-                }
-                else if(configuration is ConfigurationRSLogger)
-                {
-                    lock(lockerDevices)
-                    {
-                        deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is Melvitia.Display.ViewModels.RSLogger.RSLoggerViewModel);
-                        if(deviceVM == null)
-                        {
-                            var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
-                            deviceSettings.Configuration = configuration;
-                            deviceVM = new RSLogger.RSLoggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
-                        }
-                    }
-                }
-                else if (configuration is ConfigurationULogger)
-                {
-                    lock (lockerDevices)
-                    {
-                        deviceVM = this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber && device is Melvitia.Display.ViewModels.ULogger.ULoggerViewModel);
-                        if (deviceVM == null)
-                        {
-                            var deviceSettings = this.DisplaySettings.Devices.First(device => device.Configuration.SerialNumber == configuration.SerialNumber);
-                            deviceSettings.Configuration = configuration;
-                            deviceVM = new ULogger.ULoggerViewModel(mainDispatcher, DisplayModel, GraphViewModel, deviceSettings);
 
-                            (deviceVM as Melvitia.Display.ViewModels.ULogger.ULoggerViewModel).LogMessageEvent += (object sender, LogMessageEventArgs e) =>
-                            {
-                                if (LogMessageEvent != null)
+                    if(deviceVM != null)
+                    {
+                        if(this.devices.FirstOrDefault(device => (device as Melvitia.Display.ViewModels.DeviceViewModel).Configuration.SerialNumber == configuration.SerialNumber) == null)
+                        {
+                            deviceVM.DeactivateMemoryAlarmDelegate = (object sender, DeviceEventArgs e) =>
                                 {
-                                    LogMessageEvent(sender, e);
-                                }
-                            };
+                                    if (DeactivateMemoryAlarmDelegate != null)
+                                    {
+                                        DeactivateMemoryAlarmDelegate(sender, e);
+                                    }
+                                };
+                            deviceVM.MuteDelegate = (object sender, DeviceEventArgs e) =>
+                                {
+                                    if (MuteDelegate != null)
+                                    {
+                                        MuteDelegate(sender, e);
+                                    }
+                                };
+                            deviceVM.EraseMinMaxValuesDelegate = (object sender, EraseMinMaxValuesEventArgs e) =>
+                                {
+                                    if (EraseMinMaxValuesDelegate != null)
+                                    {
+                                        EraseMinMaxValuesDelegate(sender, e);
+                                    }
+                                };
+
+                            lock (lockerDevices)
+                            {
+                                this.Devices.Add(deviceVM);
+                            }
                         }
                     }
-                }
+                }));
 
                 if(deviceVM != null)
                 {
-                    if(this.devices.FirstOrDefault(device => (device as Melvitia.Display.ViewModels.DeviceViewModel).Configuration.SerialNumber == configuration.SerialNumber) == null)
-                    {
-                        deviceVM.DeactivateMemoryAlarmDelegate = (object sender, DeviceEventArgs e) =>
-                            {
-                                if (DeactivateMemoryAlarmDelegate != null)
-                                {
-                                    DeactivateMemoryAlarmDelegate(sender, e);
-                                }
-                            };
-                        deviceVM.MuteDelegate = (object sender, DeviceEventArgs e) =>
-                            {
-                                if (MuteDelegate != null)
-                                {
-                                    MuteDelegate(sender, e);
-                                }
-                            };
-                        deviceVM.EraseMinMaxValuesDelegate = (object sender, EraseMinMaxValuesEventArgs e) =>
-                            {
-                                if (EraseMinMaxValuesDelegate != null)
-                                {
-                                    EraseMinMaxValuesDelegate(sender, e);
-                                }
-                            };
-
-                        this.mainDispatcher.Invoke(new System.Action(() => {this.Devices.Add(deviceVM); }));
-                    }
-
                     deviceVM.NewDisplayData(configuration, currentMeasuredData, valuePCTime);
                 }
             }

@@ -242,8 +242,16 @@ namespace Melvitia.Display.ViewModels.Graphs
         /// <param name="svm"></param>
         public void RemoveLine(IChartSeriesViewModel svm)
         {
+            int index = SeriesViewModels.IndexOf(svm);
             svm.DataSeries.Clear();
             SeriesViewModels.Remove(svm);
+            if ((svm.RenderSeries as FastLineRenderableSeries).IsDigitalLine && BinLabelProvider != null)
+            {
+                BinLabelProvider.RemoveBinarStates(index);
+            }
+            ItemHeight = 80 * SeriesViewModels.Count;
+            if (ItemHeight < 140)
+                ItemHeight = 140;
         }
 
         /// <summary>
@@ -254,15 +262,15 @@ namespace Melvitia.Display.ViewModels.Graphs
         /// <param name="aIsInterrupt"></param>
         public void AddActualData(IChartSeriesViewModel aSeriesViewModel, ChannelCurrentMeasuredDataDecoded aValue, bool aIsInterrupt)
         {
-            DateTime pointDT = aValue.ValuePCTime;
+            DateTime pointDT = aValue != null ? aValue.ValuePCTime : DateTime.Now;
             if (aIsInterrupt)
             {
                 if (aSeriesViewModel.DataSeries.XMax.CompareTo(pointDT) != -1)
                 {
-                    pointDT = aValue.ValueTime.AddSeconds(1);
+                    pointDT = pointDT.AddSeconds(1);
                 }
                 else
-                    pointDT = aValue.ValueTime.AddSeconds(-1);
+                    pointDT = pointDT.AddSeconds(-1);
             }
             if (aSeriesViewModel.DataSeries.XMax.CompareTo(pointDT) == -1)
             {

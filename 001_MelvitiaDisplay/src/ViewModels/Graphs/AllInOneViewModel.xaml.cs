@@ -353,7 +353,7 @@ namespace Melvitia.Display.ViewModels.Graphs
 
 		void ReleaseGraph()
 		{
-			mainDispatcher.BeginInvoke(new Action(
+			mainDispatcher.Invoke(new Action(
 				delegate
 				{
 					if (analogChart != null)

@@ -240,15 +240,15 @@ namespace Melvitia.Display.ViewModels.Graphs
         internal void NewDataValue(ChannelViewModel channelViewModel, bool aIsInterrupt)
         {
             ChannelCurrentMeasuredDataDecoded aValue = channelViewModel.ChannelCurrentMeasuredData;
-            DateTime pointDT = aValue.ValuePCTime;
+            DateTime pointDT = aValue != null ? aValue.ValuePCTime : DateTime.Now;
             if (aIsInterrupt)
             {
                 if (ChannelDataSeries.XMax.CompareTo(pointDT) != -1)
                 {
-                    pointDT = aValue.ValuePCTime.AddSeconds(1);
+                    pointDT = pointDT.AddSeconds(1);
                 }
                 else
-                    pointDT = aValue.ValuePCTime.AddSeconds(-1);
+                    pointDT = pointDT.AddSeconds(-1);
             }
             if (ChannelDataSeries.XMax.CompareTo(pointDT) == -1)
             {

@@ -206,9 +206,9 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
         {
             this.nconf = ConfigurationMultiLogger.ConfNumber;
             Description = ConfigurationMultiLogger.DeviceDescription;
-            lock (lockerInputs)
-            {
-                mainDispatcher.Invoke(new Action(() =>
+            mainDispatcher.Invoke(new Action(() =>
+                {
+                    lock (lockerInputs)
                     {
                         int i = 0;
                         bool j = false;
@@ -263,24 +263,24 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
                             else 
                                 ch.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(255);
                         }
-                    }), new object[0]);
-            }
+                    }
+                }), new object[0]);
             OnPropertyChanged("HasCounter");
             OnPropertyChanged("IsVisbleDeactivate");
             OnPropertyChanged("IsVisbleMute");
         }
 
         protected override void Clear() {
-            lock(lockerInputs)
+            mainDispatcher.Invoke(new Action(() =>
             {
-                foreach (InputViewModel ch in inputs)
-                    ch.Dispose();
-
-                mainDispatcher.Invoke(new Action(() =>
+                lock(lockerInputs)
                 {
+                    foreach (InputViewModel ch in inputs)
+                        ch.Dispose();
+
                     this.inputs.Clear();
-                }), new object[0]);
-            }
+                }
+            }), new object[0]);
         }
 
         public override List<ChannelViewModel> GetChannels()

@@ -536,13 +536,13 @@ namespace Melvitia.Display.ViewModels.RSLogger
             Array.Reverse(adcconv);
 
             double value = BitConverter.ToUInt16(adcconv, 0);  // byte to int
-            value = (value * RSLoggerChannelConfiguration.Calibration_K + RSLoggerChannelConfiguration.Calibration_Q)
-                * RSLoggerChannelConfiguration.UserCalibration_K + RSLoggerChannelConfiguration.UserCalibration_Q;
-
             if (value == ADC_OUT_OF_RANGE_16B)
             {
                 return new FloatAndStateCommon(3, FloatStateEnum.EXCEPTION);
             }
+
+            value = (value * RSLoggerChannelConfiguration.Calibration_K + RSLoggerChannelConfiguration.Calibration_Q)
+                * RSLoggerChannelConfiguration.UserCalibration_K + RSLoggerChannelConfiguration.UserCalibration_Q;
             return new FloatAndStateCommon((float)value, FloatStateEnum.CORRECT);
         }
 
@@ -583,12 +583,12 @@ namespace Melvitia.Display.ViewModels.RSLogger
             Array.Reverse(adchigh);
             double valueLo = BitConverter.ToUInt16(adclow, 0);  // byte to int
             double value = BitConverter.ToUInt16(adchigh, 0) * 65536.0 + valueLo;
-            value = (value * RSLoggerChannelConfiguration.Calibration_K + RSLoggerChannelConfiguration.Calibration_Q)
-                * RSLoggerChannelConfiguration.UserCalibration_K + RSLoggerChannelConfiguration.UserCalibration_Q;
             if (value == ADC_OUT_OF_RANGE_32B)
             {
                 return new FloatAndStateCommon(4, FloatStateEnum.EXCEPTION);
             }
+            value = (value * RSLoggerChannelConfiguration.Calibration_K + RSLoggerChannelConfiguration.Calibration_Q)
+                * RSLoggerChannelConfiguration.UserCalibration_K + RSLoggerChannelConfiguration.UserCalibration_Q;
             return new FloatAndStateCommon((float)value, FloatStateEnum.CORRECT);
         }
     }

@@ -269,10 +269,11 @@ namespace Melvitia.Display.ViewModels.RSLogger
                 }
             }
 
-            lock (lockerChannels)
+            //browse through device channels and create its viewmodels; the lock is taken on the main
+            //dispatcher, so no thread holds it while it waits for the dispatcher
+            mainDispatcher.Invoke(new Action(() =>
             {
-                //browse through device channels and create its viewmodels
-                mainDispatcher.Invoke(new Action(() =>
+                lock (lockerChannels)
                 {
                     foreach (ChannelRSLogger item in RSLoggerConfiguration.Channels)
                     {
@@ -286,8 +287,8 @@ namespace Melvitia.Display.ViewModels.RSLogger
                             rsLoggerChannelViewModel.NeedDataFromChannelByNumberEvent += rsLoggerChannelViewModel_NeedDataFromChannelByNumberEvent;
                         }
                     }
-                }));
-            }
+                }
+            }));
         }
 
         /// <summary>
@@ -295,17 +296,17 @@ namespace Melvitia.Display.ViewModels.RSLogger
         /// </summary>
         protected override void Clear()
         {
-            lock (lockerChannels)
+            mainDispatcher.Invoke(new Action(() =>
             {
-                foreach (RSLoggerChannelViewModel ch in channels)
+                lock (lockerChannels)
                 {
-                    ch.Dispose();
-                }
-                mainDispatcher.Invoke(new Action(() =>
-                {
+                    foreach (RSLoggerChannelViewModel ch in channels)
+                    {
+                        ch.Dispose();
+                    }
                     channels.Clear();
-                }));
-            }
+                }
+            }));
         }
 
         /// <summary>

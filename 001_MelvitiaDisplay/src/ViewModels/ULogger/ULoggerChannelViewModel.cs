@@ -136,6 +136,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                     if (temperature == null)
                     {
                         t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = t;
                         return;
                     }
                     if (this.NeedDataFromChannelByNumberEvent != null)
@@ -145,6 +146,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                     if (this.NeededDataFromChannelByNumber == null || this.NeededDataFromChannelByNumber.Actual.State != Utils.ConvertUtils.FloatStateEnum.OK)
                     {
                         t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = t;
                         return;
                     }
                     var t_value = new Types.FloatAndStateCommon(Quantities.UnitConverter.ConvertValue(this.NeededDataFromChannelByNumber.Actual.Value, this.ULoggerConfiguration.TemperatureUnitDefault, Melvitia.Configuration.Types.TemperatureUnitEnum.Celsius), Utils.ConvertUtils.FloatStateEnum.OK);
@@ -155,6 +157,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                     if (rh == null)
                     {
                         t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = t;
                         return;
                     }
                     if (this.NeedDataFromChannelByNumberEvent != null)
@@ -164,6 +167,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                     if (this.NeededDataFromChannelByNumber == null || this.NeededDataFromChannelByNumber.Actual.State != Utils.ConvertUtils.FloatStateEnum.OK || this.NeededDataFromChannelByNumber.Actual.Value < 0)
                     {
                         t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = t;
                         return;
                     }
                     var humidity = this.NeededDataFromChannelByNumber.Actual;
@@ -250,8 +254,8 @@ namespace Melvitia.Display.ViewModels.ULogger
         /// </summary>
         internal override void SetBinaryStatesDesc()
         {
-            this.BinaryStateTrueDesc = ULoggerChannelConfiguration.BinarDescriptionOff;
-            this.BinaryStateFalseDesc = ULoggerChannelConfiguration.BinarDescriptionOn;        
+            this.BinaryStateTrueDesc = ULoggerChannelConfiguration.BinarDescriptionOn;
+            this.BinaryStateFalseDesc = ULoggerChannelConfiguration.BinarDescriptionOff;        
         }
         /// <summary>
         /// <see cref="ULoggerChannelViewModel"/>

@@ -664,17 +664,20 @@ namespace Melvitia.Display.ViewModels.ULogger
         /// </summary>
         protected override void Clear()
         {
-            // Each channel is disposed before it leaves the collection. Dispatcher.Invoke blocks
-            // until the UI thread has cleared it, so the lock covers the whole removal.
-            lock (lockerChannels)
+            // Each channel is disposed before it leaves the collection. The lock is taken on the
+            // main dispatcher, so it covers the whole removal and is not held while waiting for it.
+            mainDispatcher.Invoke(new Action(() =>
             {
-                foreach (var valorDevice in channels)
+                lock (lockerChannels)
                 {
-                    valorDevice.Dispose();
-                }
+                    foreach (var valorDevice in channels)
+                    {
+                        valorDevice.Dispose();
+                    }
 
-                mainDispatcher.Invoke(new Action(() => { channels.Clear();}));
-            }
+                    channels.Clear();
+                }
+            }));
         }
 
         /// <summary>
@@ -852,11 +855,11 @@ namespace Melvitia.Display.ViewModels.ULogger
                 }
             }
 
-            // The lock is held across the synchronous Invoke, so no other locked loop sees a
-            // half-built channel list.
-            lock (lockerChannels)
+            // The lock is taken on the main dispatcher, so no other locked loop sees a half-built
+            // channel list and no thread holds the lock while it waits for the dispatcher.
+            mainDispatcher.Invoke(new Action(() =>
             {
-                mainDispatcher.Invoke(new Action(() =>
+                lock (lockerChannels)
                 {
                     //Load Channels
                     foreach (ChannelULogger ch in ULoggerConfiguration.Channels)
@@ -891,9 +894,8 @@ namespace Melvitia.Display.ViewModels.ULogger
                             channel.NeedDataFromChannelByNumberEvent += uLoggerChannelViewModel_NeedDataFromChannelByNumberEvent;
                         }
                     }
-                }));
-
-            }
+                }
+            }));
         }
 
         /// <summary>

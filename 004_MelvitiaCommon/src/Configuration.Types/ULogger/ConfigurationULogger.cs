@@ -103,14 +103,14 @@ namespace Melvitia.Configuration.Types.ULogger
         }
 
         /// <summary>
-        /// A binary channel's state 1 shows the "off" text and state 0 the "on" text, as the channel view shows them.
+        /// A binary channel's state 1 shows the "on" text and state 0 the "off" text, as the channel view shows them.
         /// </summary>
         public override bool GetChannelBinaryDescription(int number, out string stateTrueDesc, out string stateFalseDesc)
         {
             ChannelULogger channel = channels.FirstOrDefault(ch => ch.Number == number);
             bool isBinar = channel != null && channel.IsBinar;
-            stateTrueDesc = isBinar ? channel.BinarDescriptionOff : null;
-            stateFalseDesc = isBinar ? channel.BinarDescriptionOn : null;
+            stateTrueDesc = isBinar ? channel.BinarDescriptionOn : null;
+            stateFalseDesc = isBinar ? channel.BinarDescriptionOff : null;
             return isBinar;
         }
 

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Linq;
 using System.Windows;
 using System.Windows.Threading;
 using Abt.Controls.SciChart;
@@ -51,12 +52,12 @@ namespace Melvitia.Record.RecordGUI.ViewModels.GraphViewModels.Graphs
             SeriesSource = new ObservableCollection<IChartSeriesViewModel>();
             BinLabelProvider = new BinarLabelProvider();
             HelpViewModel = new AllInOneHelpViewModel { OnCloseHelp = (s, e) => HideHelp() };
+            // Every binary series lies on 0 and 1, so each of the two labels names the state of all binary channels.
+            List<SharedSeriesDataItem> binarSeries = GraphItems.Select(item => item.SeriesData).Where(data => data.IsBinar).ToList();
+            BinLabelProvider.AddBinarStates(string.Join(" / ", binarSeries.Select(data => data.BinarStateTrueDescription).Distinct()),
+                string.Join(" / ", binarSeries.Select(data => data.BinarStateFalseDescription).Distinct()));
             foreach (GraphItemViewModel item in GraphItems)
             {
-                if (item.SeriesData.IsBinar)
-                {
-                    BinLabelProvider.AddBinarStates(item.SeriesData.BinarStateTrueDescription, item.SeriesData.BinarStateFalseDescription);
-                }
                 item.PropertyChanged += (s, e) =>
                 {
                     if (e.PropertyName == "IsVisible")
