@@ -269,9 +269,9 @@ namespace Melvitia.Reports
                 textEndReport.Name = "textEndReport";
 
                 textEndReport.AllowExpressions = false;
-                // Printed on the last page only, marking the end of the report; expressions are
-                // off, so the text prints as given.
-                textEndReport.PrintOn = PrintOn.LastPage;
+                // Printed on the last page, or on the only one, marking the end of the report;
+                // expressions are off, so the text prints as given.
+                textEndReport.PrintOn = PrintOn.LastPage | PrintOn.SinglePage;
                 textEndReport.CanGrow = true;
                 textEndReport.CanShrink = true;
 

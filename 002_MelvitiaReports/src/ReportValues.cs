@@ -629,6 +629,7 @@ namespace Melvitia.Reports
         protected void ImportValues(CommonModel virtualizationChannels)
         {
             valuesTable.Clear();
+            valuesTable.Columns.Clear();
 
             if (virtualizationChannels != null)
             {
@@ -808,6 +809,7 @@ namespace Melvitia.Reports
         protected void ImportStates(CommonModel virtualizationChannels)
         {
             this.statesTable.Clear();
+            this.statesTable.Columns.Clear();
 
             if (virtualizationChannels != null)
             {

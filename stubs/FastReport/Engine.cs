@@ -109,6 +109,7 @@ namespace FastReport
         {
             if (lastPage == null) return true;
             bool first = pageNo == 1;
+            if (first && lastPage.Value) return (printOn & PrintOn.SinglePage) != 0;
             return (first && (printOn & PrintOn.FirstPage) != 0) ||
                    (lastPage.Value && (printOn & PrintOn.LastPage) != 0) ||
                    (!first && !lastPage.Value && (printOn & (pageNo % 2 == 1 ? PrintOn.OddPages : PrintOn.EvenPages)) != 0);

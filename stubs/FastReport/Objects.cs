@@ -24,9 +24,9 @@ namespace FastReport
     /// <summary>Style of a border line.</summary>
     public enum LineStyle { Solid, Dot }
 
-    /// <summary>Pages of a page header or footer an object prints on.</summary>
+    /// <summary>Pages of a page header or footer an object prints on; the only page of a one-page report is SinglePage.</summary>
     [Flags]
-    public enum PrintOn { FirstPage = 1, LastPage = 2, OddPages = 4, EvenPages = 8 }
+    public enum PrintOn { FirstPage = 1, LastPage = 2, OddPages = 4, EvenPages = 8, SinglePage = 16 }
     #endregion
 
     /// <summary>
@@ -98,7 +98,7 @@ namespace FastReport
     {
         private readonly Border border = new Border();
         private Color fillColor = Color.Transparent;
-        private PrintOn printOn = PrintOn.FirstPage | PrintOn.LastPage | PrintOn.OddPages | PrintOn.EvenPages;
+        private PrintOn printOn = PrintOn.FirstPage | PrintOn.LastPage | PrintOn.OddPages | PrintOn.EvenPages | PrintOn.SinglePage;
 
         /// <summary>Border of the object.</summary>
         public Border Border { get { return border; } }

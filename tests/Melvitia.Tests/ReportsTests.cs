@@ -16,6 +16,7 @@ using Melvitia.Reports.Code.Final.Common.Settings;
 using Melvitia.Reports.Objects;
 using Melvitia.Reports.ReportConfig;
 using Melvitia.Reports.ReportTotal;
+using Melvitia.Reports.ReportTotal.Data.Objects.Groups;
 using Melvitia.Types.Companies;
 using Melvitia.Types;
 using Melvitia.Utils.ConvertUtils;
@@ -131,7 +132,7 @@ namespace Melvitia.Tests
 
                 string printed = ReportOutput.Printed(report.Print);
                 foreach (string text in new[] { "Hall values", "U3120", "4711", "hall.dat", "Hall record", "Hall Temperature [°C]",
-                                                "20.3", "21.3", "24.3", "Err 21", "Open", "Closed", "Power lost", "Alarm sounded" })
+                                                "20.3", "21.3", "24.3", "Err 21", "Open", "Closed", "Power lost", "Alarm sounded", "END OF REPORT" })
                     Assert.Contains(text, printed);
                 string[] alarmRow = printed.Split('\n').First(l => l.Contains("21.3")).Split('|');
                 Assert.Equal(new[] { "■", "❒", "❒", "■" }, alarmRow.Skip(2).Take(2).Concat(alarmRow.Skip(5).Take(2)).Select(c => c.Trim()));
@@ -139,7 +140,27 @@ namespace Melvitia.Tests
                 Assert.Contains("Err 21", ReportOutput.Shown(report.Show));
                 Assert.Contains("24.3", ReportOutput.Exported(report.ExportToAdobe, "values.pdf"));
                 Assert.Contains("24.3", ReportOutput.Exported(report.ExportToExcel, "values.xlsx"));
+
+                // Imported again, the report holds the new record alone.
+                CommonModel shorter = ReportOutput.Record(2);
+                report.Import("Hall values", ReportOutput.Info(shorter), shorter);
+                printed = ReportOutput.Printed(report.Print);
+                Assert.Contains("21.3", printed);
+                Assert.DoesNotContain("24.3", printed);
             }
+        }
+
+        /// <summary>A hidden or disabled group hides its rows, whether or not it lies in another group.</summary>
+        [Fact]
+        public void HiddenGroupHidesItsRows()
+        {
+            RecordInfoGroup recordInfo = new RecordInfoGroup();
+            recordInfo.Disable();
+            Assert.False(recordInfo.Mode.Visible);
+            recordInfo.Enable();
+            Assert.True(recordInfo.Mode.Visible);
+            recordInfo.Visible = false;
+            Assert.False(recordInfo.Mode.Visible);
         }
 
         [Fact]

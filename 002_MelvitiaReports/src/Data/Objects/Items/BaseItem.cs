@@ -104,7 +104,17 @@ namespace Melvitia.Reports.Data.Objects.Items
 		//	update real visible of current node
 		private void UpdateRealVisibles()
 		{
-			UpdateRealVisibles(FindRootNode());
+			BaseItem root = FindRootNode();
+
+			//	a hidden or disabled root hides its sub-tree, as any other node does
+			if (root.storedVisible && root.storedEnabled)
+			{
+				UpdateRealVisibles(root);
+			}
+			else
+			{
+				ResetRealVisibles(root);
+			}
 		}
 
 		//	visible
