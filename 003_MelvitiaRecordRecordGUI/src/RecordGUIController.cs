@@ -619,7 +619,7 @@ namespace Melvitia.Record.RecordGUI
 			desktopAndPanelViewModel.SelectedDeskop = graphDesktopItem;
 			mainDispatcher.BeginInvoke(DispatcherPriority.ApplicationIdle, new Action(() => { })).Wait();
 			RecordGraphController.AllInOneVM.ExportToPdf();
-			desktopAndPanelViewModel.IsDialogVisible = false;
+			SetDialog(false);
 			exportAndReportToolVM.IsChecked = false;
 		}
 

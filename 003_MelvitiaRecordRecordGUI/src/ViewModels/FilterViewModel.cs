@@ -360,9 +360,9 @@ namespace Melvitia.Record.RecordGUI.ViewModels
       else
       {
         bool _status;
-        if ((uint)(RecordData.FilteredRecordData.MinDateTime - RecordData.RecordData.MinDateTime).TotalSeconds != 0
+        if ((long)(RecordData.FilteredRecordData.MinDateTime - RecordData.RecordData.MinDateTime).TotalSeconds != 0
           ||
-          (uint)(RecordData.FilteredRecordData.MaxDateTime - RecordData.RecordData.MaxDateTime).TotalSeconds != 0)
+          (long)(RecordData.FilteredRecordData.MaxDateTime - RecordData.RecordData.MaxDateTime).TotalSeconds != 0)
         {
           _status = true;
         }
@@ -404,7 +404,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels
     {
       setEnabledClearFilter();
       IsFiltering = false;
-      if (!e.Cancelled)
+      if (!e.Cancelled && e.Error == null)
       {
         IsEnabledApplyFilter = false;
       }
@@ -420,8 +420,8 @@ namespace Melvitia.Record.RecordGUI.ViewModels
       DateTime _minDate = startDate.Add(startTime);
       DateTime _maxDate = endDate.Add(EndTime);
 
-      bool _isEnabled = (uint)(_minDate - RecordData.RecordData.MinDateTime).TotalSeconds != 0
-        || (uint)(_maxDate - RecordData.RecordData.MaxDateTime).TotalSeconds != 0;
+      bool _isEnabled = (long)(_minDate - RecordData.RecordData.MinDateTime).TotalSeconds != 0
+        || (long)(_maxDate - RecordData.RecordData.MaxDateTime).TotalSeconds != 0;
 
       DateTimeFilterModel _newDateTimeFilter = new DateTimeFilterModel(_minDate, _maxDate, _isEnabled);
 

@@ -55,7 +55,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
     {
       ApplyCommand = new RelayCommand(o =>
       {
-        statisticsViewModel.StatisticsSettingsModel = statisticsSettingsModel;
+        statisticsViewModel.StatisticsSettingsModel = new StatisticsSettingsModel(statisticsSettingsModel.MKTActivationEnergy, statisticsSettingsModel.MKTMeasInFahrenheit);
         statisticsViewModel.Load();
         statisticsViewModel.IsSettingsVisible = false;
       });
