@@ -12,8 +12,8 @@ using Xunit;
 namespace Melvitia.Tests
 {
     /// <summary>
-    /// The display's jobs whose code loads under Mono: its settings models and view models and the
-    /// min/max time marks. DisplayController and the device view models need WPF.
+    /// The display's jobs whose code loads under Mono: its settings models and view models, the
+    /// binary axis labels and the min/max time marks. DisplayController and the device view models need WPF.
     /// </summary>
     public class DisplayTests
     {
