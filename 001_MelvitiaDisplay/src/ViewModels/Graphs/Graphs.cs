@@ -259,8 +259,8 @@ namespace Melvitia.Display.ViewModels.Graphs
                         ChanGraphColor.Mode = ChannelGraphColorMode.alarm;
                         if (AlarmPaPro.LastValueInAlarm == false)
                         {
-                            AlarmRange a = new AlarmRange(pointDT);
-                            AlarmPaPro.AlarmRanges.Add(a);
+                            AlarmRange alarmRange = new AlarmRange(pointDT);
+                            AlarmPaPro.AlarmRanges.Add(alarmRange);
                             AlarmPaPro.ClearAlarmRangesToLimit();
                             AlarmPaPro.LastValueInAlarm = true;
                         }

@@ -211,22 +211,22 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
                     lock (lockerInputs)
                     {
                         int i = 0;
-                        bool j = false;
+                        bool inputHasChannel = false;
                         foreach (DeviceInput aInput in ConfigurationMultiLogger.Inputs)
                         {
                             i = 0;
-                            j = false;
+                            inputHasChannel = false;
                             if (aInput.Probe.DataValue != 0)
                             {
-                                while ((i < ConfigurationMultiLogger.Channels.Count) && (j == false))
+                                while ((i < ConfigurationMultiLogger.Channels.Count) && (inputHasChannel == false))
                                 {
                                     if ((DeviceSettings.Channels.Contains(ConfigurationMultiLogger.Channels[i].Number)) &&
                                         (ConfigurationMultiLogger.Channels[i].Input == aInput.Number) &&
                                         (!Melvitia.Configuration.Types.ConfUtils.IsMultiloggerChannelCalculated(ConfigurationMultiLogger.Channels[i].Type.DataValue)))
-                                        j = true;
+                                        inputHasChannel = true;
                                     i++;
                                 }
-                                if (j == true)
+                                if (inputHasChannel == true)
                                 {
                                     InputViewModel input = new InputViewModel(mainDispatcher, DisplayModel, GraphViewModel, DeviceSettings, aInput, MultiloggerCurrentMeassuredData, MinMaxTimeDeviceMarks);
                                     input.EraseMinMaxValuesEvent += (sender, e) =>
@@ -256,12 +256,12 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
                                 };
                             inputs.Add(input);
                         }
-                        foreach (InputViewModel ch in inputs)
+                        foreach (InputViewModel input in inputs)
                         {
-                            if (ch.MultiloggerInputConfiguration !=null)
-                                ch.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(ch.MultiloggerInputConfiguration.Number);
+                            if (input.MultiloggerInputConfiguration !=null)
+                                input.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(input.MultiloggerInputConfiguration.Number);
                             else 
-                                ch.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(255);
+                                input.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(255);
                         }
                     }
                 }), new object[0]);
@@ -275,8 +275,8 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
             {
                 lock(lockerInputs)
                 {
-                    foreach (InputViewModel ch in inputs)
-                        ch.Dispose();
+                    foreach (InputViewModel input in inputs)
+                        input.Dispose();
 
                     this.inputs.Clear();
                 }
@@ -300,9 +300,9 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
         {
             lock (lockerInputs)
             {
-                foreach (InputViewModel ch in inputs)
+                foreach (InputViewModel input in inputs)
                 {
-                    ch.SetDashBoardTiles();
+                    input.SetDashBoardTiles();
                 }
             }
         }
@@ -311,9 +311,9 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
         {
             lock (lockerInputs)
             {
-                foreach (InputViewModel ch in inputs)
+                foreach (InputViewModel input in inputs)
                 {
-                    ch.SetDashBoardLines();
+                    input.SetDashBoardLines();
                 }
             }
         }
@@ -322,9 +322,9 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
         {
             lock (lockerInputs)
             {
-                foreach (InputViewModel ch in inputs)
+                foreach (InputViewModel input in inputs)
                 {
-                    ch.SetDashBoardGraphs();
+                    input.SetDashBoardGraphs();
                 }
             }
         }
@@ -352,9 +352,9 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
             MultiloggerCurrentMeassuredData.ComputeValues(responseData.data, valuePCTime);
             lock (lockerInputs)
             {
-                foreach (InputViewModel iw in inputs)
+                foreach (InputViewModel input in inputs)
                 {
-                    iw.NewDisplayData();
+                    input.NewDisplayData();
                 }
             }
             //Alarm

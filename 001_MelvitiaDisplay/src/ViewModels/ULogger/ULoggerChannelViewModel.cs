@@ -129,14 +129,14 @@ namespace Melvitia.Display.ViewModels.ULogger
                 case ChannelTypeEnum.ABSOL_HUM:
                 case ChannelTypeEnum.HUM_INDEX:
                     ((CommService.Common.OperationThreads.ChannelCurrentMeasuredDataDecoded)ULoggerChannelCurrentMeassuredData).ValuePCTime = valuePCTime;
-                    Melvitia.Types.FloatAndState t = new Types.FloatAndStateCommon();
+                    Melvitia.Types.FloatAndState computedValue = new Types.FloatAndStateCommon();
 
                     // Teplota
                     var temperature = ConfUtils.FirstOrDefaultULoggerTemperatureChannel(this.ULoggerConfiguration);
                     if (temperature == null)
                     {
-                        t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
-                        this.ChannelCurrentMeasuredData.Actual = t;
+                        computedValue = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = computedValue;
                         return;
                     }
                     if (this.NeedDataFromChannelByNumberEvent != null)
@@ -145,8 +145,8 @@ namespace Melvitia.Display.ViewModels.ULogger
                     }
                     if (this.NeededDataFromChannelByNumber == null || this.NeededDataFromChannelByNumber.Actual.State != Utils.ConvertUtils.FloatStateEnum.OK)
                     {
-                        t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
-                        this.ChannelCurrentMeasuredData.Actual = t;
+                        computedValue = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = computedValue;
                         return;
                     }
                     var t_value = new Types.FloatAndStateCommon(Quantities.UnitConverter.ConvertValue(this.NeededDataFromChannelByNumber.Actual.Value, this.ULoggerConfiguration.TemperatureUnitDefault, Melvitia.Configuration.Types.TemperatureUnitEnum.Celsius), Utils.ConvertUtils.FloatStateEnum.OK);
@@ -156,8 +156,8 @@ namespace Melvitia.Display.ViewModels.ULogger
                     var rh = ConfUtils.FirstOrDefaultULoggerRHChannel(this.ULoggerConfiguration);
                     if (rh == null)
                     {
-                        t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
-                        this.ChannelCurrentMeasuredData.Actual = t;
+                        computedValue = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = computedValue;
                         return;
                     }
                     if (this.NeedDataFromChannelByNumberEvent != null)
@@ -166,8 +166,8 @@ namespace Melvitia.Display.ViewModels.ULogger
                     }
                     if (this.NeededDataFromChannelByNumber == null || this.NeededDataFromChannelByNumber.Actual.State != Utils.ConvertUtils.FloatStateEnum.OK || this.NeededDataFromChannelByNumber.Actual.Value < 0)
                     {
-                        t = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
-                        this.ChannelCurrentMeasuredData.Actual = t;
+                        computedValue = new Types.FloatAndStateCommon(21f, Utils.ConvertUtils.FloatStateEnum.ERROR_OR_OVERFLOW);
+                        this.ChannelCurrentMeasuredData.Actual = computedValue;
                         return;
                     }
                     var humidity = this.NeededDataFromChannelByNumber.Actual;
@@ -190,22 +190,22 @@ namespace Melvitia.Display.ViewModels.ULogger
                     switch (ULoggerChannelConfiguration.Type)
                     {
                         case ChannelTypeEnum.SPECIF_ENTHALPY:
-                            t = Quantities.Calculations.CalcSpecEnth(t_value, humidity, pressure);
+                            computedValue = Quantities.Calculations.CalcSpecEnth(t_value, humidity, pressure);
                             break;
                         case ChannelTypeEnum.SPECIF_HUM:
-                            t = Quantities.Calculations.CalcSpecHum(t_value, humidity, pressure);
+                            computedValue = Quantities.Calculations.CalcSpecHum(t_value, humidity, pressure);
                             break;
                         case ChannelTypeEnum.MIX_RATIO:
-                            t = Quantities.Calculations.CalcMixRatio(t_value, humidity, pressure);
+                            computedValue = Quantities.Calculations.CalcMixRatio(t_value, humidity, pressure);
                             break;
                         case ChannelTypeEnum.ABSOL_HUM:
-                            t = Quantities.Calculations.CalcAbsHum(t_value, humidity);
+                            computedValue = Quantities.Calculations.CalcAbsHum(t_value, humidity);
                             break;
                         case ChannelTypeEnum.HUM_INDEX:
-                            t = Quantities.Calculations.CalcHumIndex(t_value, humidity, pressure);
+                            computedValue = Quantities.Calculations.CalcHumIndex(t_value, humidity, pressure);
                             break;
                     }
-                    this.ChannelCurrentMeasuredData.Actual = t;
+                    this.ChannelCurrentMeasuredData.Actual = computedValue;
                     this.ChannelCurrentMeasuredData.ValueTime = t_valueTime;
                     break;
                 default:

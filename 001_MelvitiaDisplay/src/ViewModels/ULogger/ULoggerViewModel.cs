@@ -506,19 +506,19 @@ namespace Melvitia.Display.ViewModels.ULogger
         {
             // The configuration passed in must be a ConfigurationULogger, because its ConfNumber
             // is read on the next line.
-            ConfigurationULogger aConfigurationULogger = configuration as ConfigurationULogger;
+            ConfigurationULogger configurationULogger = configuration as ConfigurationULogger;
 
             // nconf is written only by Load. So when a new number arrives with matching channel
             // settings, the stored configuration is replaced without a redraw, and this comparison
             // runs again on each following frame. Example: nconf 5 and incoming 6 with identical
             // channels gives no redraw.
-            if (this.nconf != aConfigurationULogger.ConfNumber)
+            if (this.nconf != configurationULogger.ConfNumber)
             {
-                if (!this.ULoggerConfiguration.IsSameChannelsSettings(aConfigurationULogger))
+                if (!this.ULoggerConfiguration.IsSameChannelsSettings(configurationULogger))
                 {
                     // Stored before ReDraw so the redraw works from the new channel list rather
                     // than the old one.
-                    this.Configuration = aConfigurationULogger;
+                    this.Configuration = configurationULogger;
                     this.ReDraw();
 
                     //Add Log
@@ -526,7 +526,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                     {
                         // The text "null" stands in when the configuration carries no serial
                         // number, so the format call always gets an argument.
-                        string message = string.Format(StrLocal.LogMessageEvent1, aConfigurationULogger.SerialNumber == null ? "null" : aConfigurationULogger.SerialNumber.ToString());
+                        string message = string.Format(StrLocal.LogMessageEvent1, configurationULogger.SerialNumber == null ? "null" : configurationULogger.SerialNumber.ToString());
 
                         LogMessageEventArgs logMessageEventArgs = new LogMessageEventArgs(Melvitia.ServiceUtils.LogTypeEnum.Debug, message, null);
 
@@ -536,16 +536,16 @@ namespace Melvitia.Display.ViewModels.ULogger
 
                 // Runs in both branches, so a configuration whose channel settings are unchanged
                 // still replaces the stored one.
-                this.Configuration = aConfigurationULogger;
+                this.Configuration = configurationULogger;
             }
 
             // The frame must be the logger's own response type, because its alarm, time and state
             // fields are read below.
-            ULoggerReadCurrentMeasuredDataResponseData ULoggerCurrentMeasuredData = currentMeasuredData as ULoggerReadCurrentMeasuredDataResponseData;
+            ULoggerReadCurrentMeasuredDataResponseData responseData = currentMeasuredData as ULoggerReadCurrentMeasuredDataResponseData;
 
             // Decodes the raw frame into the shared decoded model before the channel loop. Each
             // channel was given its slot of that model in Load, so it reads the fresh values.
-            ULoggerCurrentMeassuredData.ComputeValues(ULoggerCurrentMeasuredData, valuePCTime);
+            ULoggerCurrentMeassuredData.ComputeValues(responseData, valuePCTime);
 
             lock (lockerChannels)
             {
@@ -559,11 +559,11 @@ namespace Melvitia.Display.ViewModels.ULogger
             }
             // Starts from the two device alarm bytes only. RefreshAState later ORs in the system,
             // memory and battery alarms, so it must run after this assignment.
-            this.IsAlarm = ULoggerCurrentMeasuredData.Alarm1 != 0 || ULoggerCurrentMeasuredData.Alarm2 != 0;
+            this.IsAlarm = responseData.Alarm1 != 0 || responseData.Alarm2 != 0;
 
             // Basic-variant frames carry no min/max time arrays, so the marks are left as they
             // were.
-            if (!ULoggerCurrentMeasuredData.IsBasicVariantOnly)
+            if (!responseData.IsBasicVariantOnly)
             {
                 //Circular index on the mark
                 for (int i = 1; i <= 8; i++)
@@ -573,22 +573,22 @@ namespace Melvitia.Display.ViewModels.ULogger
                     int indexArray = i - 1;
 
                     // Each time is decoded from offset 0 of its own byte array.
-                    DateTime maximumTimeParteVarible = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(ULoggerCurrentMeasuredData.ClrTimes[indexArray], 0);
+                    DateTime clearTime = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(responseData.ClrTimes[indexArray], 0);
 
-                    DateTime timeMaximumParteVarible = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(ULoggerCurrentMeasuredData.MaxTimes[indexArray], 0);
+                    DateTime maxTime = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(responseData.MaxTimes[indexArray], 0);
 
-                    DateTime minimumTimeParteVarible = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(ULoggerCurrentMeasuredData.MinTimes[indexArray], 0);
+                    DateTime minTime = Melvitia.Utils.ConvertUtils.DateTimeUtils.BytesToDateTime(responseData.MinTimes[indexArray], 0);
 
                     // The ClrTimes value goes in as the second argument, the MinTimes value as the
                     // third and the MaxTimes value as the fourth, in the order
                     // UpdateMinMaxMarksValueChannel takes them.
-                    MinMaxTimeDeviceMarks.UpdateMinMaxMarksValueChannel(i, maximumTimeParteVarible, minimumTimeParteVarible, timeMaximumParteVarible);
+                    MinMaxTimeDeviceMarks.UpdateMinMaxMarksValueChannel(i, clearTime, minTime, maxTime);
                 }
             }
 
             // Runs last so that its final IsAlarm step can OR the state-word alarms onto the value
             // set from Alarm1 and Alarm2 above.
-            RefreshAState(ULoggerCurrentMeasuredData);
+            RefreshAState(responseData);
         }
 
         /// <summary>
@@ -670,9 +670,9 @@ namespace Melvitia.Display.ViewModels.ULogger
             {
                 lock (lockerChannels)
                 {
-                    foreach (var valorDevice in channels)
+                    foreach (var channelVM in channels)
                     {
-                        valorDevice.Dispose();
+                        channelVM.Dispose();
                     }
 
                     channels.Clear();
