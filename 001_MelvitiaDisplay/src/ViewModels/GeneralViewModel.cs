@@ -248,7 +248,7 @@ namespace Melvitia.Display.ViewModels
 
                     if(deviceVM != null)
                     {
-                        if(this.devices.FirstOrDefault(device => (device as Melvitia.Display.ViewModels.DeviceViewModel).Configuration.SerialNumber == configuration.SerialNumber) == null)
+                        if(this.devices.FirstOrDefault(device => device.Configuration.SerialNumber == configuration.SerialNumber) == null)
                         {
                             deviceVM.DeactivateMemoryAlarmDelegate = (object sender, DeviceEventArgs e) =>
                                 {

@@ -128,7 +128,7 @@ namespace Melvitia.Display.ViewModels.ULogger
                 case ChannelTypeEnum.MIX_RATIO:
                 case ChannelTypeEnum.ABSOL_HUM:
                 case ChannelTypeEnum.HUM_INDEX:
-                    ((CommService.Common.OperationThreads.ChannelCurrentMeasuredDataDecoded)ULoggerChannelCurrentMeassuredData).ValuePCTime = valuePCTime;
+                    ULoggerChannelCurrentMeassuredData.ValuePCTime = valuePCTime;
                     Melvitia.Types.FloatAndState computedValue = new Types.FloatAndStateCommon();
 
                     // Teplota
