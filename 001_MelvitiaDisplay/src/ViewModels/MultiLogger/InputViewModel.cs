@@ -39,7 +39,7 @@ namespace Melvitia.Display.ViewModels.MultiLogger
                     if (MultiloggerInputConfiguration != null)
                         DeviceSettings.AddInputAsDashBoard(MultiloggerInputConfiguration.Number);
                     else
-                        DeviceSettings.AddInputAsDashBoard(255);
+                        DeviceSettings.AddInputAsDashBoard(DisplaySettingsConst.CALCULATED_INPUT_NUMBER);
                     lock (lockerChannels)
                     {
                         foreach (var item in channels)
@@ -53,7 +53,7 @@ namespace Melvitia.Display.ViewModels.MultiLogger
                     if (MultiloggerInputConfiguration != null)
                         DeviceSettings.RemoveInputAsDashBoard(MultiloggerInputConfiguration.Number);
                     else
-                        DeviceSettings.RemoveInputAsDashBoard(255);
+                        DeviceSettings.RemoveInputAsDashBoard(DisplaySettingsConst.CALCULATED_INPUT_NUMBER);
                     lock (lockerChannels)
                     {
                         foreach (var item in channels)

@@ -261,7 +261,7 @@ namespace Melvitia.Display.ViewModels.MultiLogger {
                             if (input.MultiloggerInputConfiguration !=null)
                                 input.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(input.MultiloggerInputConfiguration.Number);
                             else 
-                                input.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(255);
+                                input.IsDashBoardTile = DeviceSettings.InputsAsDashBoard.Contains(DisplaySettingsConst.CALCULATED_INPUT_NUMBER);
                         }
                     }
                 }), new object[0]);
