@@ -440,17 +440,17 @@ namespace Melvitia.Display.Models
             {
                 var intervals = new Dictionary<ushort, string>
                 {
-                    {ushort.Parse("1"), Melvitia.Display.Resources.StrLocal.Second1Str},
-                    {ushort.Parse("2"), Melvitia.Display.Resources.StrLocal.Seconds2Str},
-                    {ushort.Parse("5"), Melvitia.Display.Resources.StrLocal.Seconds5Str},
-                    {ushort.Parse("10"), Melvitia.Display.Resources.StrLocal.Seconds10Str},
-                    {ushort.Parse("30"), Melvitia.Display.Resources.StrLocal.Seconds30Str},
-                    {ushort.Parse("60"), Melvitia.Display.Resources.StrLocal.Minute1Str},
-                    {ushort.Parse("300"), Melvitia.Display.Resources.StrLocal.Minutes5Str},
-                    {ushort.Parse("600"), Melvitia.Display.Resources.StrLocal.Minutes10Str},
-                    {ushort.Parse("1200"), Melvitia.Display.Resources.StrLocal.Minutes20Str},
-                    {ushort.Parse("1800"), Melvitia.Display.Resources.StrLocal.Minutes30Str},
-                    {ushort.Parse("3600"), Melvitia.Display.Resources.StrLocal.Hour1Str}
+                    {1, Melvitia.Display.Resources.StrLocal.Second1Str},
+                    {2, Melvitia.Display.Resources.StrLocal.Seconds2Str},
+                    {5, Melvitia.Display.Resources.StrLocal.Seconds5Str},
+                    {10, Melvitia.Display.Resources.StrLocal.Seconds10Str},
+                    {30, Melvitia.Display.Resources.StrLocal.Seconds30Str},
+                    {60, Melvitia.Display.Resources.StrLocal.Minute1Str},
+                    {300, Melvitia.Display.Resources.StrLocal.Minutes5Str},
+                    {600, Melvitia.Display.Resources.StrLocal.Minutes10Str},
+                    {1200, Melvitia.Display.Resources.StrLocal.Minutes20Str},
+                    {1800, Melvitia.Display.Resources.StrLocal.Minutes30Str},
+                    {3600, Melvitia.Display.Resources.StrLocal.Hour1Str}
                 };
                 return intervals;
             }
@@ -462,14 +462,14 @@ namespace Melvitia.Display.Models
             {
                 var intervals = new Dictionary<ushort, string>
                 {
-                    {ushort.Parse("10"), Melvitia.Display.Resources.StrLocal.Seconds10Str},
-                    {ushort.Parse("30"), Melvitia.Display.Resources.StrLocal.Seconds30Str},
-                    {ushort.Parse("60"), Melvitia.Display.Resources.StrLocal.Minute1Str},
-                    {ushort.Parse("300"), Melvitia.Display.Resources.StrLocal.Minutes5Str},
-                    {ushort.Parse("600"), Melvitia.Display.Resources.StrLocal.Minutes10Str},
-                    {ushort.Parse("1200"), Melvitia.Display.Resources.StrLocal.Minutes20Str},
-                    {ushort.Parse("1800"), Melvitia.Display.Resources.StrLocal.Minutes30Str},
-                    {ushort.Parse("3600"), Melvitia.Display.Resources.StrLocal.Hour1Str}
+                    {10, Melvitia.Display.Resources.StrLocal.Seconds10Str},
+                    {30, Melvitia.Display.Resources.StrLocal.Seconds30Str},
+                    {60, Melvitia.Display.Resources.StrLocal.Minute1Str},
+                    {300, Melvitia.Display.Resources.StrLocal.Minutes5Str},
+                    {600, Melvitia.Display.Resources.StrLocal.Minutes10Str},
+                    {1200, Melvitia.Display.Resources.StrLocal.Minutes20Str},
+                    {1800, Melvitia.Display.Resources.StrLocal.Minutes30Str},
+                    {3600, Melvitia.Display.Resources.StrLocal.Hour1Str}
                 };
                 return intervals;
             }
@@ -481,16 +481,16 @@ namespace Melvitia.Display.Models
             {
                 var ranges = new Dictionary<int, string>
                 {
-                    {int.Parse("60"), Melvitia.Display.Resources.StrLocal.Minute1Str},
-                    {int.Parse("300"), Melvitia.Display.Resources.StrLocal.Minutes5Str},
-                    {int.Parse("900"), Melvitia.Display.Resources.StrLocal.Minutes15Str},
-                    {int.Parse("1800"), Melvitia.Display.Resources.StrLocal.Minutes30Str},
-                    {int.Parse("3600"), Melvitia.Display.Resources.StrLocal.Hour1Str},
-                    {int.Parse("7200"), Melvitia.Display.Resources.StrLocal.Hours2Str},
-                    {int.Parse("10800"), Melvitia.Display.Resources.StrLocal.Hours3Str},
-                    {int.Parse("21600"), Melvitia.Display.Resources.StrLocal.Hours6Str},
-                    {int.Parse("43200"), Melvitia.Display.Resources.StrLocal.Hours12Str},
-                    {int.Parse("86400"), Melvitia.Display.Resources.StrLocal.Day1Str},
+                    {60, Melvitia.Display.Resources.StrLocal.Minute1Str},
+                    {300, Melvitia.Display.Resources.StrLocal.Minutes5Str},
+                    {900, Melvitia.Display.Resources.StrLocal.Minutes15Str},
+                    {1800, Melvitia.Display.Resources.StrLocal.Minutes30Str},
+                    {3600, Melvitia.Display.Resources.StrLocal.Hour1Str},
+                    {7200, Melvitia.Display.Resources.StrLocal.Hours2Str},
+                    {10800, Melvitia.Display.Resources.StrLocal.Hours3Str},
+                    {21600, Melvitia.Display.Resources.StrLocal.Hours6Str},
+                    {43200, Melvitia.Display.Resources.StrLocal.Hours12Str},
+                    {86400, Melvitia.Display.Resources.StrLocal.Day1Str},
                 };
                 return ranges;
             }

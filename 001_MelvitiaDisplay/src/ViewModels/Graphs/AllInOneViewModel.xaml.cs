@@ -195,7 +195,7 @@ namespace Melvitia.Display.ViewModels.Graphs
 
 			ChannelToSeriesRelations = new Dictionary<ChannelViewModel, IChartSeriesViewModel>();
 
-			BinarViewModel.BinLabelProvider = new BinarLabelProvider(); ;
+			BinarViewModel.BinLabelProvider = new BinarLabelProvider();
 
 			ResetLayout();
 		}
