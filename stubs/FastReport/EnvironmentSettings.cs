@@ -20,7 +20,7 @@ namespace FastReport
     [Flags]
     public enum PreviewExports
     {
-        /// <summary>The callers also write it as (PreviewExports)64.</summary>
+        /// <summary>The Excel 2007 (xlsx) export.</summary>
         Excel2007Export = 64
     }
     #endregion

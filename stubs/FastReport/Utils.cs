@@ -22,7 +22,7 @@ namespace FastReport.Utils
     /// </summary>
     public enum UIStyle
     {
-        /// <summary>The callers also write it as (UIStyle)4.</summary>
+        /// <summary>The black Office 2007 look.</summary>
         Office2007Black = 4
     }
 

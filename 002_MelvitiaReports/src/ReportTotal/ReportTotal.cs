@@ -66,9 +66,9 @@ namespace Melvitia.Reports.ReportTotal
 			report = new Report();
 			eSettings = new EnvironmentSettings();
 			eSettings.PreviewSettings.Buttons = (PreviewButtons.Print | PreviewButtons.Save | PreviewButtons.Find | PreviewButtons.Zoom | PreviewButtons.PageSetup | PreviewButtons.Navigator | PreviewButtons.Close);
-			eSettings.PreviewSettings.Clouds = 0;
-			eSettings.PreviewSettings.Exports = (PreviewExports)64;
-			eSettings.UIStyle = (UIStyle)4;
+			eSettings.PreviewSettings.Clouds = PreviewClouds.None;
+			eSettings.PreviewSettings.Exports = PreviewExports.Excel2007Export;
+			eSettings.UIStyle = UIStyle.Office2007Black;
 			eSettings.ReportSettings.ShowPerformance = true;
 			// The handler runs each time a preview window opens and trims the Save menu.
 			eSettings.PreviewSettings.PreviewOpened += PreviewHack;
