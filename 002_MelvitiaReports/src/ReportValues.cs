@@ -86,7 +86,7 @@ namespace Melvitia.Reports
                 // Print other rows (2 and others).
                 while (ds.HasMoreRows)
                 {
-                    isInterruptOnCurrentValuesRow = (bool)this.valuesTable.Rows[ds.CurrentRowNo]["Interrupt"];
+                    isInterruptOnCurrentValuesRow = (bool)this.valuesTable.Rows[ds.CurrentRowNo][rowNameInterrupt];
                     table.PrintRow(2);
                     table.PrintColumns();
                     ds.Next();
