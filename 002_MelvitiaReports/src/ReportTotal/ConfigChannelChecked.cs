@@ -18,11 +18,11 @@ namespace Melvitia.Reports.ReportTotal
             }
             set
             {
-                ChannelCheckedControlFlags tmp;
-                if (TBL_FROM_CODE.TryGetValue(value, out tmp))
+                ChannelCheckedControlFlags controlFlags;
+                if (TBL_FROM_CODE.TryGetValue(value, out controlFlags))
                 {
                     IsVisible = true;
-                    ControlFlags = tmp;
+                    ControlFlags = controlFlags;
                 }
                 else
                 {

@@ -294,15 +294,15 @@ namespace Melvitia.Reports.ReportTotal
 				chInfo.Name.Value = Formatter.FormatBinaryChannelName(dataBinaryChannel.PhysicalNumber, dataBinaryChannel.Description, dataBinaryChannel.SignalName);
 			}
 
-			ParamsChannel cPar;
+			ParamsChannel channelParams;
 			// Channels with no entry in paramsChannels keep an empty comment and approver and
 			// count as unchecked in manual mode.
-			if (paramsChannels.TryGetValue(dataChannel.PropertyNameColumn, out cPar))
+			if (paramsChannels.TryGetValue(dataChannel.PropertyNameColumn, out channelParams))
 			{
-				isChannelChecked = cPar.IsChecked;
+				isChannelChecked = channelParams.IsChecked;
 
-				chInfo.Comment.Value = cPar.Comment;
-				chInfo.ApprovedBy.Value = cPar.ApprovedBy;
+				chInfo.Comment.Value = channelParams.Comment;
+				chInfo.ApprovedBy.Value = channelParams.ApprovedBy;
 			}
 			else
 			{
@@ -416,12 +416,12 @@ namespace Melvitia.Reports.ReportTotal
 		}
 		private void ImportChartImage(ChannelGroup channel, Channel dataChannel, Dictionary<string, ParamsChannel> paramsChannels)
 		{
-			ParamsChannel gChnPar;
-			if (paramsChannels.TryGetValue(dataChannel.PropertyNameColumn, out gChnPar))
+			ParamsChannel channelParams;
+			if (paramsChannels.TryGetValue(dataChannel.PropertyNameColumn, out channelParams))
 			{
 				// When no parameters exist for the channel, the chart image keeps whatever value
 				// the group already had.
-				channel.ChartImage.Value = gChnPar.Chart;
+				channel.ChartImage.Value = channelParams.Chart;
 			}
 		}
 		/// <summary>
@@ -476,22 +476,22 @@ namespace Melvitia.Reports.ReportTotal
 			{
 				if (pc.ToolBar != null)
 				{
-					SubItemsCollection sic = pc.ToolBar.Items;
-					if (sic != null)
+					SubItemsCollection items = pc.ToolBar.Items;
+					if (items != null)
 					{
-						int i = sic.IndexOf("btnSave");
+						int i = items.IndexOf("btnSave");
 						if (i >= 0)
 						{
-							ButtonItem bi = sic[i] as ButtonItem;
-							if (bi != null)
+							ButtonItem item = items[i] as ButtonItem;
+							if (item != null)
 							{
-								if (bi.SubItems != null)
+								if (item.SubItems != null)
 								{
-									foreach (BaseItem _bi in bi.SubItems)
+									foreach (BaseItem subItem in item.SubItems)
 									{
-										if (string.IsNullOrEmpty(_bi.Name) || _bi.Name.Equals("Excel2003Document"))
+										if (string.IsNullOrEmpty(subItem.Name) || subItem.Name.Equals("Excel2003Document"))
 										{
-											_bi.Visible = false;
+											subItem.Visible = false;
 										}
 									}
 								}

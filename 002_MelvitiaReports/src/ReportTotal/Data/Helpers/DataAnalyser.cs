@@ -239,8 +239,8 @@ namespace Melvitia.Reports.ReportTotal.Data.Helpers
                 bool isInAlarm;
                 if (cell is SampleWithAlarms && (cell as SampleWithAlarms).ExistAlarms)
                 {
-                    var s = (cell as SampleWithAlarms);
-                    isInAlarm = alarmStateIndex == 0 ? s.Alarm1State : s.Alarm2State;
+                    var alarmSample = (cell as SampleWithAlarms);
+                    isInAlarm = alarmStateIndex == 0 ? alarmSample.Alarm1State : alarmSample.Alarm2State;
                     existsAtLeastOneAlarm = true;
                 }
                 else
