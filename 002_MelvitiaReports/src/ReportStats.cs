@@ -183,21 +183,21 @@ namespace Melvitia.Reports
 
          int iRow = -1;
          int iCol = 0;
-         foreach (FastReport.Base c1 in tableAnalog.ChildObjects)
+         foreach (FastReport.Base tableChild in tableAnalog.ChildObjects)
          {
-            if (c1 is TableColumn)
+            if (tableChild is TableColumn)
             {
-               (c1 as TableColumn).Width = ANALOG_COLUMN_WIDTHS[iCol++] * FastReport.Utils.Units.Centimeters;
+               (tableChild as TableColumn).Width = ANALOG_COLUMN_WIDTHS[iCol++] * FastReport.Utils.Units.Centimeters;
             }
-            else if (c1 is TableRow)
+            else if (tableChild is TableRow)
             {
-               (c1 as TableRow).AutoSize = true;
+               (tableChild as TableRow).AutoSize = true;
                iCol = 0;
-               foreach (FastReport.Base c2 in (c1 as TableRow).ChildObjects)
+               foreach (FastReport.Base rowChild in (tableChild as TableRow).ChildObjects)
                {
-                  if (c2 is TableCell)
+                  if (rowChild is TableCell)
                   {
-                     var cell = c2 as TableCell;
+                     var cell = rowChild as TableCell;
                      if (iRow < 0)
                      {
                         cell.AllowExpressions = false;
@@ -294,21 +294,21 @@ namespace Melvitia.Reports
             int iChannel = -1;
             int iColumn = 0;
             int iSubRow = 0;
-            foreach (FastReport.Base c1 in tableBinary.ChildObjects)
+            foreach (FastReport.Base tableChild in tableBinary.ChildObjects)
             {
-               if (c1 is TableColumn)
+               if (tableChild is TableColumn)
                {
-                  (c1 as TableColumn).Width = BINARY_COLUMN_WIDTHS[iColumn++] * FastReport.Utils.Units.Centimeters;
+                  (tableChild as TableColumn).Width = BINARY_COLUMN_WIDTHS[iColumn++] * FastReport.Utils.Units.Centimeters;
                }
-               else if (c1 is TableRow)
+               else if (tableChild is TableRow)
                {
-                  (c1 as TableRow).AutoSize = true;
+                  (tableChild as TableRow).AutoSize = true;
                   iColumn = 0;
-                  foreach (FastReport.Base c2 in (c1 as TableRow).ChildObjects)
+                  foreach (FastReport.Base rowChild in (tableChild as TableRow).ChildObjects)
                   {
-                     if (c2 is TableCell)
+                     if (rowChild is TableCell)
                      {
-                        var cell = c2 as TableCell;
+                        var cell = rowChild as TableCell;
                         if (iChannel < 0)
                         {
                            cell.AllowExpressions = false;

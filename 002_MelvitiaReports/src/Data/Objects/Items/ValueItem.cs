@@ -59,12 +59,12 @@ namespace Melvitia.Reports.Data.Objects.Items
 			//	if is ValueItem, compare my text to input's text
 			if (vItem != null)
 			{
-                string a = this.ToString();
-                string b = vItem.ToString();
+                string myText = this.ToString();
+                string inputText = vItem.ToString();
 
 				// Compares by displayed text using the current culture, so hidden items sort as
 				// empty strings; a null argument counts as smaller.
-				return string.Compare(a, b);
+				return string.Compare(myText, inputText);
 			}
 
 			//	uncompatible
