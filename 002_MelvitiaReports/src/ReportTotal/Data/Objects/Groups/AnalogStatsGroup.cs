@@ -19,35 +19,35 @@ namespace Melvitia.Reports.ReportTotal.Data.Objects.Groups
         private static readonly string LABEL_INTERRUPTS = Resources.StrLocal.FixReportsTotalGrpChStatsInterrupts;
 
         /// <summary>
-        /// Adds the minimum and its time to this .
+        /// Adds the minimum and its time to this group.
         /// </summary>
         public readonly ValueGroup MinimumAndTime;
         /// <summary>
-        /// Adds the maxiumm and its time to this .
+        /// Adds the maximum and its time to this group.
         /// </summary>
         public readonly ValueGroup MaximumAndTime;
         /// <summary>
-        /// Adds the average to this .
+        /// Adds the average to this group.
         /// </summary>
         public readonly ValueGroup Average;
         /// <summary>
-        /// Adds the standard deviation to this .
+        /// Adds the standard deviation to this group.
         /// </summary>
         public readonly ValueGroup StDev;
         /// <summary>
-        /// Adds the mean kinetic temperature to this .
+        /// Adds the mean kinetic temperature to this group.
         /// </summary>
         public readonly ValueGroup MKT;
         /// <summary>
-        /// Adds the values count to this .
+        /// Adds the values count to this group.
         /// </summary>
         public readonly ValueGroup ValuesCount;
         /// <summary>
-        /// Adds the errors count to this .
+        /// Adds the errors count to this group.
         /// </summary>
         public readonly ValueGroup ErrorsCount;
         /// <summary>
-        /// Adds the interrupts count to this .
+        /// Adds the interrupts count to this group.
         /// </summary>
         public readonly ValueGroup InterruptsCount;
 

@@ -31,7 +31,7 @@ namespace Melvitia.Reports.ReportTotal.Data.Objects.Groups
         }
 
         /// <summary>
-        /// Adds the BinaryStates to this .
+        /// Adds the BinaryStates to this group.
         /// </summary>
         public readonly BinaryStateGroup[] States;
 
