@@ -171,7 +171,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
       ushort timesInvalid = 0;
 
       // computing cycle
-      foreach (object[] cells in (System.Collections.Generic.List<object[]>)recordDataViewModel.Data)
+      foreach (object[] cells in recordDataViewModel.Data)
       {
         if (colIdx < cells.Count())
         {
@@ -270,7 +270,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
       bool isFirstSampleInterval = true;
 
       // computing cycle
-      foreach (object[] cells in (System.Collections.Generic.List<object[]>)recordDataViewModel.Data)
+      foreach (object[] cells in recordDataViewModel.Data)
       {
         // Precaution.
         if (colIdx >= cells.Count())
@@ -309,7 +309,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
           isFirstRecord = false;
         }
 
-        AnalogSample analogSample = (cell) as AnalogSample;
+        AnalogSample analogSample = cell as AnalogSample;
 
         //increment total count
         ++countTotal;
@@ -417,11 +417,11 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
     {
       if (count == 1)
       {
-        std = Math.Pow((double)newValue, 2);
+        std = Math.Pow(newValue, 2);
       }
       else
       {
-        std = std + Math.Pow((double)newValue, 2);
+        std = std + Math.Pow(newValue, 2);
       }
     }
 
