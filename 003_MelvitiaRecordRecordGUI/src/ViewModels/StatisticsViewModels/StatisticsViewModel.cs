@@ -150,11 +150,11 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
     /// Compute channel from record data.
     /// </summary>
     /// <param name="colIdx">Index of column.</param>
-    /// <param name="recordDataViewModel">View model with data.</param>
+    /// <param name="data">The record data.</param>
     /// <returns>Return fitting channel.</returns>
-    private BinaryStatisticsChannel ComputeBinaryChannel(int colIdx, CommonModel recordDataViewModel)
+    private BinaryStatisticsChannel ComputeBinaryChannel(int colIdx, CommonModel data)
     {
-      BinaryChannel column = recordDataViewModel.Header.Device.Columns[colIdx] as BinaryChannel;
+      BinaryChannel column = data.Header.Device.Columns[colIdx] as BinaryChannel;
 
       // computing numbers
       bool previousBinarySampleState = false;
@@ -171,7 +171,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
       ushort timesInvalid = 0;
 
       // computing cycle
-      foreach (object[] cells in recordDataViewModel.Data)
+      foreach (object[] cells in data.Data)
       {
         if (colIdx < cells.Count())
         {
@@ -244,11 +244,11 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
     /// Compute channel from record data.
     /// </summary>
     /// <param name="colIdx">Index of column.</param>
-    /// <param name="recordDataViewModel">View model with data.</param>
+    /// <param name="data">The record data.</param>
     /// <returns>Return fitting channel.</returns>
-    private AnalogStatisticsChannel ComputeAnalogChannel(int colIdx, CommonModel recordDataViewModel)
+    private AnalogStatisticsChannel ComputeAnalogChannel(int colIdx, CommonModel data)
     {
-      AnalogChannel col = recordDataViewModel.Header.Device.Columns[colIdx] as AnalogChannel;
+      AnalogChannel col = data.Header.Device.Columns[colIdx] as AnalogChannel;
 
       // computing numbers
       uint countTotal = 0;
@@ -270,7 +270,7 @@ namespace Melvitia.Record.RecordGUI.ViewModels.StatisticsViewModels
       bool isFirstSampleInterval = true;
 
       // computing cycle
-      foreach (object[] cells in recordDataViewModel.Data)
+      foreach (object[] cells in data.Data)
       {
         // Precaution.
         if (colIdx >= cells.Count())
