@@ -158,16 +158,16 @@ namespace Melvitia.Record.RecordGUI.ViewModels.GraphViewModels
       Value = double.NaN;
     }
 
-    public LastDataPoint(DateTime t, double v)
+    public LastDataPoint(DateTime time, double value)
     {
-      Time = t;
-      Value = v;
+      Time = time;
+      Value = value;
     }
 
-    public void Update(DateTime t, double v)
+    public void Update(DateTime time, double value)
     {
-      Time = t;
-      Value = v;
+      Time = time;
+      Value = value;
     }
   }
 }
